@@ -1,0 +1,13 @@
+namespace MELDEVO
+{
+    /// <summary>
+    /// The application's connection and file state.
+    /// </summary>
+    public enum eMode
+    {
+        Nothing,
+        Connecting,
+        Connected,
+        FileOpen
+    }
+}
