@@ -658,17 +658,17 @@ namespace MELDEVO
                 // all writeable
                 groupSubItem.AddChild(
                     new ListItemEdit("Level", "{0}", HelpTopic.HelpTopic_Thresholds,
-                    (i == 1 ? Identifier.ChannelLimitSwitch1Level : Identifier.ChannelLimitSwitch2Level),
+                    (i == 1 ? Identifier.ChannelLimitSwitch0Threshold : Identifier.ChannelLimitSwitch1Threshold),
                     eType.floatVal, true));
 
                 groupSubItem.AddChild(
                     new ListItemEdit("Hysteresis", "{0}", HelpTopic.HelpTopic_Thresholds,
-                    (i == 1 ? Identifier.ChannelLimitSwitch1Hysteresis : Identifier.ChannelLimitSwitch2Hysteresis),
+                    (i == 1 ? Identifier.ChannelLimitSwitch0Hysteresis : Identifier.ChannelLimitSwitch1Hysteresis),
                     eType.floatVal, true));
 
                 comboItem = (ListItemCombo)groupSubItem.AddChild(
                     new ListItemCombo("Mode", "", HelpTopic.HelpTopic_Thresholds,
-                    (i == 1 ? Identifier.ChannelLimitSwitch1Mode : Identifier.ChannelLimitSwitch2Mode), true));
+                    (i == 1 ? Identifier.ChannelLimitSwitch0Polarity : Identifier.ChannelLimitSwitch1Polarity), true));
 
                 comboItem.DropdownItems = new string[] { "Bigger", "Smaller" };
 

@@ -4,7 +4,7 @@ using MELDEVO;
 
 namespace MELDEVO
 {
-    public class MsgFactoryDefault : Network.TcpIpMessage
+    public class MsgFactoryDefault : TcpIpMessage
     {
         public MsgFactoryDefault()
         {
@@ -14,7 +14,7 @@ namespace MELDEVO
         }
     }
 
-    public class MsgResetPeakValues : Network.TcpIpMessage
+    public class MsgResetPeakValues : TcpIpMessage
     {
         /// <summary>
         /// eMode
@@ -47,7 +47,7 @@ namespace MELDEVO
         }
     }
 
-    public class MsgSingleCheck : Network.TcpIpMessage
+    public class MsgSingleCheck : TcpIpMessage
     {
         protected Identifier _identifier;
         public MsgSingleCheck()
@@ -124,7 +124,7 @@ namespace MELDEVO
         }
     }
 
-    public class MsgSingleFloat : Network.TcpIpMessage
+    public class MsgSingleFloat : TcpIpMessage
     {
         protected Identifier _identifier;
         protected float _minVal;
@@ -234,7 +234,7 @@ namespace MELDEVO
         }
     }
 
-    public class MsgSingleString : Network.TcpIpMessage
+    public class MsgSingleString : TcpIpMessage
     {
         protected Identifier _identifier;
         public MsgSingleString() { _set = false; }
@@ -276,7 +276,7 @@ namespace MELDEVO
         }
     }
 
-    public class MsgChannelAnalogOutMode : Network.TcpIpMessage
+    public class MsgChannelAnalogOutMode : TcpIpMessage
     {        
         public MsgChannelAnalogOutMode()
         {
@@ -289,7 +289,7 @@ namespace MELDEVO
         }
     }
 
-    public class MsgDataStreamEnable : Network.TcpIpMessage
+    public class MsgDataStreamEnable : TcpIpMessage
     {
         public bool _FromLineRec = false;
         public MsgDataStreamEnable()
@@ -303,7 +303,7 @@ namespace MELDEVO
         }
     }
 
-    public class MsgSetRGBLED : Network.TcpIpMessage
+    public class MsgSetRGBLED : TcpIpMessage
     {
         public MsgSetRGBLED()
         {
@@ -317,7 +317,7 @@ namespace MELDEVO
             this.SetMessage(p_Color, Identifier.RGBColor);
         }
     }
-    public class MsgChannelValue : Network.TcpIpMessage
+    public class MsgChannelValue : TcpIpMessage
     {
         private static string _thisMeldevo = Commands.COMMAND_CH_VALUE;
         public MsgChannelValue()
@@ -340,7 +340,7 @@ namespace MELDEVO
     }
 
 
-    public class MsgChannelGetPeakValues : Network.TcpIpMessage
+    public class MsgChannelGetPeakValues : TcpIpMessage
     {
         private static string _thisMeldevo = Commands.COMMAND_CH_GET_PEAK_VALUES;
         public MsgChannelGetPeakValues()
@@ -375,7 +375,7 @@ namespace MELDEVO
     }
 
 
-    public class MsgIPAddress : Network.TcpIpMessage
+    public class MsgIPAddress : TcpIpMessage
     {
         private static string _thisMeldevo = Commands.COMMAND_IP_ADDRESS;
 
@@ -432,7 +432,7 @@ namespace MELDEVO
     }
 
 
-    public class MsgChannelLimitSwitch : Network.TcpIpMessage
+    public class MsgChannelLimitSwitch : TcpIpMessage
     {
         private static string _thisMeldevo = Commands.COMMAND_CH_LIMIT_SWITCH;
         private int _switch;
@@ -583,7 +583,7 @@ namespace MELDEVO
 
 
 
-    public class MsgDataStreamTarget : Network.TcpIpMessage
+    public class MsgDataStreamTarget : TcpIpMessage
     {
         public MsgDataStreamTarget()
         {
@@ -610,7 +610,7 @@ namespace MELDEVO
 
 
 
-    public class MsgDigitalOutput : Network.TcpIpMessage
+    public class MsgDigitalOutput : TcpIpMessage
     {
         public MsgDigitalOutput()
         {
@@ -722,7 +722,7 @@ namespace MELDEVO
         }
     }
 
-    public class MsgDigitalInput : Network.TcpIpMessage
+    public class MsgDigitalInput : TcpIpMessage
     {
         private static string _thisMeldevo = Commands.COMMAND_DIGITAL_INPUT;
         public MsgDigitalInput()
@@ -752,7 +752,7 @@ namespace MELDEVO
 
 
 
-    public class MsgChannelGetLimitSwitch : Network.TcpIpMessage
+    public class MsgChannelGetLimitSwitch : TcpIpMessage
     {
         private static string _thisMeldevo = Commands.COMMAND_CH_GET_LIMIT_SWITCH;
         public MsgChannelGetLimitSwitch()
@@ -774,7 +774,7 @@ namespace MELDEVO
     }
 
 
-    public class MsgManufacturerData : Network.TcpIpMessage
+    public class MsgManufacturerData : TcpIpMessage
     {
         public enum eDemandedInfo { manufacturer = 0,
                                     device_type = 1, 
@@ -855,7 +855,7 @@ namespace MELDEVO
         }
     }
 
-    public class MsgChannelHPFList : Network.TcpIpMessage
+    public class MsgChannelHPFList : TcpIpMessage
     {
         private static string _thisMeldevo = Commands.COMMAND_CH_HPF;
         public MsgChannelHPFList()
@@ -889,7 +889,7 @@ namespace MELDEVO
         }
     }
 	
-	 public class MsgChannelLPFList : Network.TcpIpMessage
+	 public class MsgChannelLPFList : TcpIpMessage
     {
         private static string _thisMeldevo = Commands.COMMAND_CH_LPF;
         public MsgChannelLPFList()
@@ -990,7 +990,7 @@ namespace MELDEVO
 
 
 
-    public class MsgChannelGain : Network.TcpIpMessage
+    public class MsgChannelGain : TcpIpMessage
     {
         public MsgChannelGain()
         {
@@ -1000,9 +1000,9 @@ namespace MELDEVO
         }
         protected override bool AdjustMessageValue(ref String value, Identifier identifier, bool toSend)
         {
-            // Only the two gain identifiers are rescaled. Charge-lost and range values pass
+            // Only the gain identifier is rescaled. Charge-lost and range values pass
             // through unchanged, and the method still reports success for them.
-            if (identifier == Identifier.ChannelGain || identifier == Identifier.ChannelGainActual)
+            if (identifier == Identifier.ChannelGainActual)
             {
                 //adjust message value
                 float mVal;
@@ -1035,7 +1035,7 @@ namespace MELDEVO
     }
 
 
-    public class MsgChannelSysGain : Network.TcpIpMessage
+    public class MsgChannelSysGain : TcpIpMessage
     {
         public MsgChannelSysGain()
         {
@@ -1057,7 +1057,7 @@ namespace MELDEVO
     }
 
 
-    public class MsgGetDigitalInput : Network.TcpIpMessage
+    public class MsgGetDigitalInput : TcpIpMessage
     {
         public MsgGetDigitalInput()
         {
@@ -1075,6 +1075,105 @@ namespace MELDEVO
             if (mbRead0 && mbRead1 && mbRead2)
                 return true;
             return false;
+        }
+    }
+
+    /// <summary>
+    /// Local marker queued after the last query of a read; it does not go to the device.
+    /// FormMain switches to Connected when it comes back performed.
+    /// </summary>
+    public class MsgEndQuery : ThreadedQueue.ThreadObject
+    {
+    }
+
+    /// <summary>
+    /// The status poll. Reply (one line, 10 fields, device format):
+    /// "ok,ch_status_extended=value,overload,peakMin,peakMax,limit1,limit2,input,output1Set,output2Set,parameterSet"
+    ///   value        float, live value in the engineering unit  -> ChannelValueOutputUnit
+    ///   overload     0/1                                        -> ChannelValueOverload
+    ///   peakMin/Max  float, peak values in the engineering unit -> ChannelPeakValueUnitMin/Max (and UnitDiff = max - min)
+    ///   limit1/2     0/1, threshold 1/2 reached                 -> ChannelGetLimitSwitchFirst/Second
+    ///   input        0/1, digital input                         -> DigitalInput
+    ///   output1/2Set 0/1, digital outputs 1/2                   -> DigitalOutput0Set/1Set
+    ///   parameterSet 1/2, active parameter set                  -> ParPacketSwitch
+    /// Example: "ok,ch_status_extended=12.5,0,-2.5,20,1,0,0,1,0,1"
+    /// </summary>
+    public class MsgChannelExtendedStatus : TcpIpMessage
+    {
+        public MsgChannelExtendedStatus()
+        {
+            _meldevo = Commands.COMMAND_CH_STATUS_EXTENDED;
+            _set = false;
+        }
+        protected override bool CheckReturnedValue(string retval)
+        {
+            string[] mRead = retval.Split(',');
+            if (mRead.Length != 10)
+                return false;
+            float mUnitMin, mUnitMax;
+            if (!SetReturnedFloat(mRead[0], Identifier.ChannelValueOutputUnit) ||
+                !SetReturnedInt(mRead[1], Identifier.ChannelValueOverload) ||
+                !Transmute.StringToFloat(mRead[2], out mUnitMin, false) ||
+                !Transmute.StringToFloat(mRead[3], out mUnitMax, false) ||
+                !SetReturnedInt(mRead[4], Identifier.ChannelGetLimitSwitchFirst) ||
+                !SetReturnedInt(mRead[5], Identifier.ChannelGetLimitSwitchSecond) ||
+                !SetReturnedBool(mRead[6], Identifier.DigitalInput) ||
+                !SetReturnedBool(mRead[7], Identifier.DigitalOutput0Set) ||
+                !SetReturnedBool(mRead[8], Identifier.DigitalOutput1Set) ||
+                !SetReturnedInt(mRead[9], Identifier.ParPacketSwitch))
+                return false;
+            _mapAnswers[Identifier.ChannelPeakValueUnitMin] = Transmute.FloatToString(mUnitMin, false);
+            _mapAnswers[Identifier.ChannelPeakValueUnitMax] = Transmute.FloatToString(mUnitMax, false);
+            _mapAnswers[Identifier.ChannelPeakValueUnitDiff] = Transmute.FloatToString(mUnitMax - mUnitMin, false);
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// Active parameter set: getter "par_packet_switch=?", setter "par_packet_switch 1|2";
+    /// reply "ok,par_packet_switch=1|2" (a setter's reply echoes the sent set).
+    /// </summary>
+    public class MsgParPacketSwitch : TcpIpMessage
+    {
+        public MsgParPacketSwitch()
+        {
+            _meldevo = Commands.COMMAND_PAR_PACKET_SWITCH;
+            _set = false;
+        }
+        public MsgParPacketSwitch(string parameterSet)
+        {
+            _meldevo = Commands.COMMAND_PAR_PACKET_SWITCH;
+            _set = true;
+            Value = parameterSet;
+        }
+        protected override bool CheckReturnedValue(string retval)
+        {
+            if (_set && retval != Value)
+                return false;
+            return SetReturnedInt(retval, Identifier.ParPacketSwitch);
+        }
+    }
+
+    /// <summary>
+    /// Sets a software controlled digital output: "set_digital_output output,value"
+    /// (output 1|2, value 0|1); reply "ok,set_digital_output=output,value" echoing both.
+    /// </summary>
+    public class MsgSetDigitalOutput : TcpIpMessage
+    {
+        private int _outputNo;
+        public MsgSetDigitalOutput(int outputNo, string value)
+        {
+            _meldevo = Commands.COMMAND_SET_DIGITAL_OUTPUT;
+            _canQuery = false;
+            _set = true;
+            _outputNo = outputNo;
+            Value = outputNo + "," + value;
+        }
+        protected override bool CheckReturnedValue(string retval)
+        {
+            if (retval != Value)
+                return false;
+            return SetReturnedBool(retval.Split(',')[1], _outputNo == 1 ? Identifier.DigitalOutput0Set : Identifier.DigitalOutput1Set);
         }
     }
 }

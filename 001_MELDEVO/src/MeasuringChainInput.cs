@@ -1,4 +1,3 @@
-using MELDEVO.UserControls;
 using MELDEVO.Dialogs;
 using MELDEVO.Persistence;
 using MELDEVO.Language;

@@ -5,7 +5,7 @@ using System.Net.Sockets;
 using System.Threading;
 
 
-namespace MELDEVO
+namespace MELDEVO.ThreadedQueue
 {
     /// <summary>
     /// Receives UDP measurement packets on one thread and passes them to MessageReceived on a

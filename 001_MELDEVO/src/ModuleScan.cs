@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using MELDEVO.Network;
-using MELDEVO.Data;
-using MELDEVO.Data.Variables;
 using MELDEVO.Network.UDP;
 using MELDEVO.Dialogs;
-using MELDEVO.UserControls;
 using MELDEVO.Persistence;
 using MELDEVO.Language;
 using MELDEVO.Network.UDP.ServiceMessages;

@@ -13,8 +13,8 @@ namespace MELDEVO.ListItems
         /// <summary>
         /// Defaults to a string value type.
         /// </summary>
-        public ListItemText(string nodeName, string unit, HelpTopic helpTopic, Identifier identifier, bool save, TcpIpMessage msg)
-            : base(nodeName, unit, helpTopic, identifier,ListItemBase.eType.stringVal, save, msg)
+        public ListItemText(string nodeName, string unit, HelpTopic helpTopic, Identifier identifier, bool save, TcpIpMessage msg = null)
+            : base(nodeName, unit, helpTopic, identifier,eType.stringVal, save, msg)
         {
             _inputTypeCol1 = inputType.TextBox;
         }
@@ -22,7 +22,7 @@ namespace MELDEVO.ListItems
         /// <summary>
         /// Same as above, but the value type is given by the caller.
         /// </summary>
-        public ListItemText(string nodeName, string unit, HelpTopic helpTopic, Identifier identifier, eType type, bool save, TcpIpMessage msg)
+        public ListItemText(string nodeName, string unit, HelpTopic helpTopic, Identifier identifier, eType type, bool save, TcpIpMessage msg = null)
             : base(nodeName, unit, helpTopic, identifier, type, save, msg)
         {
             _inputTypeCol1 = inputType.TextBox;
