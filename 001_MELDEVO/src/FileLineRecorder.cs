@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 
-using MELDEVO.Controls.Graph;
+using ZedGraph;
 using MELDEVO.ThreadedQueue;
 using MELDEVO.Language;
 using MELDEVO.Persistence;
@@ -95,7 +95,7 @@ namespace MELDEVO
             }
 
             OpenFileDialog dlg = new OpenFileDialog();
-            string filter = LangMan.TranslateText("SELDAVIK Linescriber file");
+            string filter = LangMan.TranslateText("SELDAVIK Linescriber file", "Text");
             filter += "|*.txt";
             dlg.Filter = filter;
             dlg.InitialDirectory = directoryString;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using MELDEVO.Controls.Graph;
+using ZedGraph;
 using MELDEVO.Dialogs;
 using MELDEVO.ThreadedQueue;
 
@@ -132,7 +132,7 @@ namespace MELDEVO
         {
             if (p_Checked)
             {
-                string dialogDescription = MELDEVO.Language.LangMan.TranslateText("Recording path for streaming");
+                string dialogDescription = MELDEVO.Language.LangMan.TranslateText("Recording path for streaming", "Text");
                 if (!FileUser.HaveDirectoryToWrite("LineRecorder_DirectoryRecording", dialogDescription))
                 {
                     return false;
@@ -174,7 +174,7 @@ namespace MELDEVO
 
         private void _form_ChooseDirectory()
         {
-            string dialogDescription = MELDEVO.Language.LangMan.TranslateText("Recording path for streaming");
+            string dialogDescription = MELDEVO.Language.LangMan.TranslateText("Recording path for streaming", "Text");
             FileUser.ChooseDirectory("LineRecorder_DirectoryRecording", dialogDescription);
         }
 

@@ -28,7 +28,7 @@ namespace MELDEVO.Dialogs
             InitializeComponent();
         }
 
-        public GraphPane Initialize()
+        public ZedGraph.GraphPane Initialize()
         {
             _graphLineRecorder.Translate += _graph_Translate;
 
