@@ -71,7 +71,7 @@ namespace NorraVo
 		/// <summary>
 		/// Flags, what is enabled / disabled in col.
 		/// </summary>
-		public bool IsEnabled(int col)
+		public override bool IsEnabled(int col)
 		{
 			// The column argument is ignored, so every column has the same enabled state.
 			return _enabled;
@@ -79,7 +79,7 @@ namespace NorraVo
 		/// <summary>
 		/// Specifies, how the col should be edited.
 		/// </summary>
-		public inputType GetInputType(int col)
+		public override inputType GetInputType(int col)
 		{
 			switch (col)
 			{
@@ -92,7 +92,7 @@ namespace NorraVo
 		/// <summary>
 		/// Reads a column of the list.
 		/// </summary>
-		public string GetColValue(int col)
+		public override string GetColValue(int col)
 		{
 			switch (col)
 			{
@@ -113,7 +113,7 @@ namespace NorraVo
 		/// Writes a column of the list and does the connection of 
 		/// father and childs.
 		/// </summary>
-		public void SetColValue(int col, string value)
+		public override void SetColValue(int col, string value)
 		{
 			if (col == 2)
 			{
