@@ -64,7 +64,7 @@ namespace ethFlash {
 		/// <summary>
 		/// MELDEVO600 address
 		/// </summary>
-		System.Net.IPAddress MELDEVO600_address = System.Net.IPAddress.Parse("10.60.250.78");
+		internal System.Net.IPAddress MELDEVO600_address = System.Net.IPAddress.Parse(Properties.Settings.Default.DeviceAddress);
 		//
 		// MELDEVO600 response queue
 		//
@@ -144,7 +144,7 @@ namespace ethFlash {
 			//
 			//	Check IP
 			//
-			if (!IPpacket.SourceAddress.Equals(System.Net.IPAddress.Parse("10.60.250.78")))
+			if (!IPpacket.SourceAddress.Equals(MELDEVO600_address))
 				return;
 			///
 			///	Check UDP
@@ -230,7 +230,7 @@ namespace ethFlash {
 			// The socket is bound to local port 1235 and closed after one send. Binding fails
 			// while another client, such as the flasher thread, holds that port.
 			UdpClient udpClient = new UdpClient(1235);
-			IPEndPoint IPEP = new IPEndPoint(System.Net.IPAddress.Parse("10.60.250.78"), 1234);
+			IPEndPoint IPEP = new IPEndPoint(MELDEVO600_address, 1234);
 			byte[] sendBytes = Encoding.ASCII.GetBytes("This string should be present if you want to upgrade UNIAMP");
 			byte[] bufInit = new byte[2];
 			bufInit[0] = UNLOCK_MELDEVO600;
@@ -267,7 +267,7 @@ namespace ethFlash {
 		/// <param name="e"></param>
 		private void button3_Click(object sender, EventArgs e) {
 			UdpClient udpClient = new UdpClient(1235);
-			IPEndPoint IPEP = new IPEndPoint(System.Net.IPAddress.Parse("10.60.250.78"), 1234);
+			IPEndPoint IPEP = new IPEndPoint(MELDEVO600_address, 1234);
 			byte[] bufInit = new byte[2];
 			bufInit[0] = 0x0;
 			bufInit[1] = 0x0;
@@ -327,7 +327,7 @@ namespace ethFlash {
 		/// <param name="e"></param>
 		private void button6_Click(object sender, EventArgs e) {
 			UdpClient udpClient = new UdpClient(1235);
-			IPEndPoint IPEP = new IPEndPoint(System.Net.IPAddress.Parse("10.60.250.78"), 1234);
+			IPEndPoint IPEP = new IPEndPoint(MELDEVO600_address, 1234);
 			byte[] sendBytes = Encoding.ASCII.GetBytes(":020000040800F2\n");
 			byte[] bufInit = new byte[2];
 			bufInit[0] = 1;
@@ -348,7 +348,7 @@ namespace ethFlash {
 		/// <param name="e"></param>
 		private void button7_Click(object sender, EventArgs e) {
 			UdpClient udpClient = new UdpClient(1235);
-			IPEndPoint IPEP = new IPEndPoint(System.Net.IPAddress.Parse("10.60.250.78"), 1234);
+			IPEndPoint IPEP = new IPEndPoint(MELDEVO600_address, 1234);
 			byte[] sendBytes = Encoding.ASCII.GetBytes(":020000040800F2\n");
 			byte[] bufInit = new byte[2];
 			bufInit[0] = 2;
@@ -381,7 +381,7 @@ namespace ethFlash {
 
 		private void button10_Click(object sender, EventArgs e) {
 			UdpClient udpClient = new UdpClient(1235);
-			IPEndPoint IPEP = new IPEndPoint(System.Net.IPAddress.Parse("10.60.250.78"), 1234);
+			IPEndPoint IPEP = new IPEndPoint(MELDEVO600_address, 1234);
 			byte[] bufInit = new byte[2];
 			bufInit[0] = 4;
 			bufInit[1] = 0x0;
@@ -456,7 +456,7 @@ namespace ethFlash {
 					}
 					if (flasf_timeout <= 0) {
 						UdpClient udpClient = new UdpClient(1235);
-						IPEndPoint IPEP = new IPEndPoint(System.Net.IPAddress.Parse("10.60.250.78"), 1234);
+						IPEndPoint IPEP = new IPEndPoint(MELDEVO600_address, 1234);
 						byte[] sendBytes = Encoding.ASCII.GetBytes("This string should be present if you want to upgrade UNIAMP");
 						byte[] bufInit = new byte[2];
 						bufInit[0] = UNLOCK_MELDEVO600;
@@ -494,7 +494,7 @@ namespace ethFlash {
 					}
 					if (flasf_timeout <= 0) {
 						UdpClient udpClient = new UdpClient(1235);
-						IPEndPoint IPEP = new IPEndPoint(System.Net.IPAddress.Parse("10.60.250.78"), 1234);
+						IPEndPoint IPEP = new IPEndPoint(MELDEVO600_address, 1234);
 						byte[] bufInit = new byte[2];
 						bufInit[0] = ERASE_MELDEVO600;
 						bufInit[1] = 0x0;
@@ -526,6 +526,7 @@ namespace ethFlash {
 						// Stale replies are discarded so the flasher's first dequeue matches its
 						// first line.
 						respQueue.Clear();
+						thrCancle = 0;
 						///
 						///	Now we will run child thread
 						///	
@@ -555,7 +556,7 @@ namespace ethFlash {
 					// Lock is sent once with no wait for a reply; the machine then returns to
 					// FLASH_UNKNOWN.
 					UdpClient udpClient1 = new UdpClient(1235);
-					IPEndPoint IPEP1 = new IPEndPoint(System.Net.IPAddress.Parse("10.60.250.78"), 1234);
+					IPEndPoint IPEP1 = new IPEndPoint(MELDEVO600_address, 1234);
 					byte[] bufInit1 = new byte[2];
 					bufInit1[0] = LOCK_MELDEVO600;
 					bufInit1[1] = 0x0;

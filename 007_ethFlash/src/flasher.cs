@@ -53,7 +53,7 @@ namespace ethFlash {
 			// A short pause lets the capture side settle before the first line is sent.
 			System.Threading.Thread.Sleep(500);
 			UdpClient udpClient = new UdpClient(1235);
-			IPEndPoint remoteEP = new IPEndPoint(System.Net.IPAddress.Parse("10.60.250.78"), 1234);
+			IPEndPoint remoteEP = new IPEndPoint(parent.MELDEVO600_address, 1234);
 			int tryCount;
 			using (readFile) {
 				string textLine;

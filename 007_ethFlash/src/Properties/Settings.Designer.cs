@@ -12,5 +12,14 @@ namespace ethFlash.Properties {
 				return defaultInstance;
 			}
 		}
+		
+		[global::System.Configuration.ApplicationScopedSettingAttribute()]
+		[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+		[global::System.Configuration.DefaultSettingValueAttribute("10.60.250.78")]
+		public string DeviceAddress {
+			get {
+				return ((string)(this["DeviceAddress"]));
+			}
+		}
 	}
 }
