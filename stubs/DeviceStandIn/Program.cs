@@ -27,6 +27,7 @@ namespace DeviceStandIn
 				switch (part[0])
 				{
 					// Each device part adds its case here: e.g. case "bootloader": BootLoader.Start(options); break;
+					case "bootloader": BootLoader.Start(options); break;
 					case "tcp": TcpModule.Start(options); break;
 					default:
 						Console.Error.WriteLine("unknown part: " + part[0]);
