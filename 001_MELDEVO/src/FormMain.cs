@@ -18,6 +18,7 @@ using MELDEVO.Controls.Tree;
 using MELDEVO.Persistence;
 using MELDEVO.Language;
 using MELDEVO.Network;
+using NorraVo.Dialogs;
 
 namespace MELDEVO
 {
@@ -2074,6 +2075,22 @@ namespace MELDEVO
             }
 
             ShowDlgItems(GlobalInfo.Mode);
+        }
+
+        /// <summary>
+        /// Written by DlgLanguage (shared with NorraVo); UpdateLanguage reads it back.
+        /// </summary>
+        public static string LanguageInSettings
+        {
+            set { Storage.Instance.Write("ActiveLanguage", value); }
+        }
+
+        /// <summary>
+        /// F1 in the dialogs shared with NorraVo.
+        /// </summary>
+        public static void OnOpenHelp()
+        {
+            GlobalInfo.ShowHelp("HelpTopic_Unknown", true);
         }
 
         private void menuItemLanguage_Click(object sender, EventArgs e)

@@ -64,10 +64,10 @@ namespace MELDEVO
                 // Schauen, ob Helpfile vorhanden
                 try
                 {
-                    string helpFile = Application.StartupPath.ToLower();
-                    if (!helpFile.EndsWith(@"\"))
+                    string helpFile = Application.StartupPath;
+                    if (!helpFile.EndsWith(Path.DirectorySeparatorChar.ToString()))
                     {
-                        helpFile = helpFile + @"\";
+                        helpFile = helpFile + Path.DirectorySeparatorChar;
                     }
                     helpFile = helpFile + LangMan.TranslateText("MELDEVO600Helpfile", "HelpTopics");
                     if (!File.Exists(helpFile))

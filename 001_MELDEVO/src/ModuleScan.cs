@@ -6,6 +6,7 @@ using MELDEVO.Dialogs;
 using MELDEVO.Persistence;
 using MELDEVO.Language;
 using MELDEVO.Network.UDP.ServiceMessages;
+using NorraVo.Dialogs;
 
 namespace MELDEVO
 {
@@ -173,7 +174,7 @@ namespace MELDEVO
             NICname = string.Empty;
             // Cleared so a failed lookup does not leave the previous adapter in use.
             _currentNIC = null;
-            string prevMac = Storage.Instance.Read<string>("Nic_MacAddress",string.Empty);
+            string prevMac = Storage.Instance.Read("Nic_MacAddress",string.Empty);
             NetworkDetection network = new NetworkDetection();
             if (network.GetNICInfo(prevMac, out _currentNIC))
             {
@@ -214,15 +215,13 @@ namespace MELDEVO
         {
             DlgNetworkAdapter dlgNetworkAdapter = new DlgNetworkAdapter(nicText);
             System.Windows.Forms.DialogResult dlgNetworkAdapterStatus = dlgNetworkAdapter.ShowDialog();
-            // This reads _currentNIC.Name, so _currentNIC must be set here; FindNIC clears it
-            // before calling this method.
             if (dlgNetworkAdapterStatus == System.Windows.Forms.DialogResult.OK &&
-                _currentNIC.Name != dlgNetworkAdapter.NetworkSettings.Name)
+                (_currentNIC == null || _currentNIC.Name != dlgNetworkAdapter.NetworkSettings.Name))
             {
                 _currentNIC = dlgNetworkAdapter.NetworkSettings;
                 if (string.IsNullOrEmpty(_currentNIC.Name))
                 {
-                    Storage.Instance.Write<string>("Nic_MacAddress", string.Empty);
+                    Storage.Instance.Write("Nic_MacAddress", string.Empty);
                 }
                 else
                 {
@@ -230,12 +229,12 @@ namespace MELDEVO
                     {
                         // An adapter with a name but no MAC is saved as a translated placeholder
                         // text.
-                        Storage.Instance.Write<string>("Nic_MacAddress", LangMan.TranslateText("<NONE>", "Text"));
+                        Storage.Instance.Write("Nic_MacAddress", LangMan.TranslateText("<NONE>", "Text"));
                     }
                     else
                     {
                         //save as current NetwordAdapter
-                        Storage.Instance.Write<string>("Nic_MacAddress", _currentNIC.MacAddressString);
+                        Storage.Instance.Write("Nic_MacAddress", _currentNIC.MacAddressString);
                     }
                 }
                 return true;

@@ -330,6 +330,8 @@ namespace DeviceStandIn
 					close = true;
 					return "ok," + cmd;
 				// Further commands (e.g. ch_autoscale) add their case here.
+				case "ch_autoscale":
+					return TcpAutoScale.Answer(value, ok, notok);
 				default:
 					return notok;
 			}

@@ -1,3 +1,4 @@
+using MELDEVO;
 using MELDEVO.Language;
 using System;
 using System.ComponentModel;

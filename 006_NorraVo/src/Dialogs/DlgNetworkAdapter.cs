@@ -1,3 +1,4 @@
+using MELDEVO;
 using MELDEVO.Language;
 using MELDEVO.Network;
 using System;
