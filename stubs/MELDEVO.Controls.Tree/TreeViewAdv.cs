@@ -370,10 +370,9 @@ namespace MELDEVO.Controls.Tree
 					ButtonState state = value == "true" ? ButtonState.Checked : ButtonState.Normal;
 					if (!enabled)
 						state |= ButtonState.Inactive;
+					ControlPaint.DrawCheckBox(g, box, state);
 					if (value == "intermediate")
-						ControlPaint.DrawMixedCheckBox(g, box, ButtonState.Checked | (enabled ? 0 : ButtonState.Inactive));
-					else
-						ControlPaint.DrawCheckBox(g, box, state);
+						g.FillRectangle(enabled ? SystemBrushes.ControlText : SystemBrushes.GrayText, Rectangle.Inflate(box, -4, -4));
 					break;
 				case inputType.Button:
 					Rectangle b = Rectangle.Inflate(r, -1, -1);
