@@ -28,6 +28,7 @@ namespace DeviceStandIn
 				{
 					// Each device part adds its case here: e.g. case "bootloader": BootLoader.Start(options); break;
 					case "bootloader": BootLoader.Start(options); break;
+					case "modules": UdpModules.Start(options); break;
 					case "tcp": TcpModule.Start(options); break;
 					case "stream": ValueStream.Start(options); break;
 					default:

@@ -82,7 +82,7 @@ namespace NorraVo.Dialogs
             string text = LangMan.TranslateText("<NONE>", "Text");
             NetworkDetection networkDetection = new NetworkDetection();
             this._comboBoxNIC.Items.Clear();
-            NicInfo[] listNicInfos = networkDetection.ListNicInfos;
+            NicInfo[] listNicInfos = networkDetection.ListNicInfos.ToArray();
             foreach (NicInfo nicInfo in listNicInfos)
             {
                 string empty = string.Empty;

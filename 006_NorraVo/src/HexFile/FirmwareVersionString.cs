@@ -23,8 +23,7 @@ namespace NorraVo.HexFile
 		private int     MainVersion   { get { return GetMainVersion(VersionString); } }
 		private int     SubVersion    { get { return GetSubVersion(VersionString); } }
 		/// <summary>
-		/// Parsed with the current culture, so whether "12.8.2014" is read as day.month depends on
-		/// the user's culture settings.
+		/// Parsed as day.month.year ("12.8.2014" is 12 August 2014) whatever the user's culture.
 		/// </summary>
 		private DateTime      Date    { get { return GetDate(VersionString); } }
 		
@@ -89,7 +88,7 @@ namespace NorraVo.HexFile
 
 				string datestring = versionString.Substring(underlinePosition + 1, versionString.Length - underlinePosition - 1);
 				DateTime date;
-				if (DateTime.TryParse(datestring, out date))
+				if (DateTime.TryParseExact(datestring, "d.M.yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out date))
 					return date;
 			}
 			catch

@@ -6,6 +6,7 @@ namespace MELDEVO.Network.UDP.ServiceMessages
     public enum eUpgradeProgress : int
     {
         Idle = 0,
+        x0_Upgrade_not_active = 0,
         Erasing = 1,
         Programming = 2,
         ApplicationRunning = 3,
