@@ -42,21 +42,6 @@ namespace MELDEVO.Controls.Tree
 			base.InsertItem(index, item);
 			_owner.OnChanged();
 		}
-
-		protected override void RemoveItem(int index)
-		{
-			this[index]._parentNode = null;
-			base.RemoveItem(index);
-			_owner.OnChanged();
-		}
-
-		protected override void ClearItems()
-		{
-			foreach (Node node in this)
-				node._parentNode = null;
-			base.ClearItems();
-			_owner.OnChanged();
-		}
 	}
 
 	/// <summary>
@@ -240,13 +225,6 @@ namespace MELDEVO.Controls.Tree
 		{
 			item._owner = _owner;
 			base.InsertItem(index, item);
-			_owner.UpdateColumnWidth();
-		}
-
-		protected override void RemoveItem(int index)
-		{
-			this[index]._owner = null;
-			base.RemoveItem(index);
 			_owner.UpdateColumnWidth();
 		}
 	}

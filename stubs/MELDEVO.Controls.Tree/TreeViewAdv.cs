@@ -297,8 +297,7 @@ namespace MELDEVO.Controls.Tree
 				if (row.Item == _selectedNode && _widths.Length > 0)
 				{
 					Rectangle sel = FullRowSelect ? new Rectangle(0, CellBounds(i, 0).Y, ClientSize.Width, _rowHeight) : ContentBounds(row, i, 0);
-					using (Brush b = new SolidBrush(Focused ? SystemColors.Highlight : SystemColors.ControlLight))
-						g.FillRectangle(b, sel);
+					g.FillRectangle(SystemBrushes.Highlight, sel);
 				}
 				for (int col = 0; col < _widths.Length; col++)
 					DrawCell(g, row, i, col);
@@ -358,7 +357,7 @@ namespace MELDEVO.Controls.Tree
 				return;
 
 			bool enabled = Enabled && item.IsEnabled(col);
-			bool selected = item == _selectedNode && Focused && (FullRowSelect || col == 0);
+			bool selected = item == _selectedNode && (FullRowSelect || col == 0);
 			Color fore = !enabled ? SystemColors.GrayText : selected ? SystemColors.HighlightText : ForeColor;
 			string value = item.GetColValue(col) ?? "";
 			Rectangle box = new Rectangle(r.X + 2, r.Y + (r.Height - BoxSize) / 2, BoxSize, BoxSize);
@@ -628,18 +627,6 @@ namespace MELDEVO.Controls.Tree
 		{
 			base.OnEnabledChanged(e);
 			EndEdit(false);
-			Invalidate();
-		}
-
-		protected override void OnGotFocus(EventArgs e)
-		{
-			base.OnGotFocus(e);
-			Invalidate();
-		}
-
-		protected override void OnLostFocus(EventArgs e)
-		{
-			base.OnLostFocus(e);
 			Invalidate();
 		}
 
