@@ -29,9 +29,9 @@ namespace MELDEVO.Dialogs
         #region Control event handlers
         private void _buttonClose_Click(object sender, EventArgs e)
         {
-            // Hides instead of closing, so FormClosing and its language detach do not run from
-            // this button.
-            Hide();
+            // Close, not Hide: under Mono a modal form that is only hidden leaves the scan dialog
+            // disabled.
+            Close();
         }
         #endregion
 
