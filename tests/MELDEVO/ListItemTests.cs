@@ -9,23 +9,20 @@ using Xunit;
 namespace MELDEVO.Tests.ListItems
 {
 	/// <summary>
-	/// The settings tree's items (001 jobs J24-J35): edits reach the device in its format, the walk
-	/// order, and the configuration file's elements.
+	/// The settings tree's items (001 jobs J24-J35): what is sent and what only shows, the walk order,
+	/// and the configuration file's elements. (Edits of a float and a combo through FormMain: CoreFormTests.)
 	/// </summary>
 	public class ListItemTests
 	{
 		[Fact]
-		public void EditsInTheTreeReachTheModuleInItsFormatAndDeviceValuesOnlyShow()
+		public void DeviceValuesOnlyShowWhileACheckAndAProgramChangeReachTheModule()
 		{
 			var root = new ListItemRoot();
 			ListItemBase gain = root.AddChild(new ListItemEdit("GainValue", "pC", HelpTopic.HelpTopic_Scaling,
 				Identifier.ChannelGainActual, eType.floatVal, true, new MsgChannelGain()));
-			var polarity = (ListItemCombo)root.AddChild(new ListItemCombo("Polarity", "", HelpTopic.HelpTopic_SignalProcessing,
-				Identifier.ResetPolarity, true, new MsgResetPolarity()));
-			polarity.DropdownItems = new string[] { "LogicalLowLevel", "LogicalHighLevel" };
 			var lpf = (ListItemComboFilter)root.AddChild(new ListItemComboFilter("LowPassFilter", "Hz",
 				HelpTopic.HelpTopic_SignalProcessing, Identifier.ChannelLPF, true, new MsgChannelLPF()));
-			lpf.DropdownItems = new string[] { "1", "10", "100" };
+			lpf.DropdownItems = new string[] { "Off", "10", "100" };
 			ListItemBase input = root.AddChild(new ListItemBase("DigitalInput", HelpTopic.HelpTopic_DigitalIO));
 			ListItemBase enable = input.AddChild(new ListItemCheck("Aktivate", HelpTopic.HelpTopic_DigitalIO, Identifier.DigitalInputEnable, true));
 			input.AddChild(new ListItemCheck("Invert", HelpTopic.HelpTopic_DigitalIO, Identifier.DigitalInputInverted, true));
@@ -38,30 +35,26 @@ namespace MELDEVO.Tests.ListItems
 				Assert.True(TcpIp.Connect("192.0.2.20", 2323));
 				try
 				{
-					// Values read from the device: shown, not sent.
+					// Values read from the module: shown, not sent.
 					gain.SetColValue(1, "1000", FormatHint.Device);
-					lpf.SetColValue(1, "10", FormatHint.Device);
+					lpf.SetColValue(1, "0", FormatHint.Device);
 					root.FindItem(Identifier.DigitalInputEnable).SetColValue(1, "1", FormatHint.Device);
 					root.FindItem(Identifier.DigitalInputInverted).SetColValue(1, "0", FormatHint.Device);
 					root.FindItem(Identifier.DigitalInputMode).SetColValue(1, "2", FormatHint.Device);
 					Assert.Equal("true", enable.GetColValue(1));
-					Assert.Equal("10", lpf.GetColValue(1));
+					Assert.Equal("Off", lpf.GetColValue(1));
 
-					// The user's edits (as the tree hands them over) and one change made by the program.
-					gain.SetColValue(1, (2000f).ToString());
-					polarity.SetColValue(1, "LogicalHighLevel");
+					// The user unticks the check box (sent as the root's group message), and the program
+					// changes the filter as the calibration does.
 					enable.SetColValue(1, "false");
 					lpf.SetColValue(1, "2", FormatHint.Local);
 
-					string[] expected = { "tcp ch_gain 5E+09", "tcp reset_polarity 1", "tcp digital_input 0,0,2", "tcp ch_lpf 2" };
 					DateTime end = DateTime.Now.AddSeconds(5);
-					while (DateTime.Now < end && !device.Output.Contains(expected[3]))
+					while (DateTime.Now < end && !device.Output.Contains("tcp ch_lpf 2"))
 						Thread.Sleep(20);
-					foreach (string line in expected)
-						Assert.Contains(line, device.Output);
-					Assert.DoesNotContain("ch_gain 1E+10", device.Output);
-					Assert.Equal("LogicalHighLevel", polarity.GetColValue(1));
-					Assert.Equal("1", polarity.GetColValue(1, FormatHint.Device));
+					Assert.Contains("tcp digital_input 0,0,2", device.Output);
+					Assert.Contains("tcp ch_lpf 2", device.Output);
+					Assert.DoesNotContain("ch_gain", device.Output);
 				}
 				finally
 				{
