@@ -4,7 +4,7 @@
 // (0 OK, 1 WRONG_COMMAND, 2 FLASH_ERROR), then the request from byte1 on, the echo the flasher compares.
 // It holds the hex lines written since the last ERASE; each accepted command is printed on stdout
 // ("UNLOCK", "ERASE", "WRITE <line>", "LOCK <n> lines held").
-// Options: -address=IP
+// Options: -address=IP; -lose=N: the N-th WRITE after each ERASE is lost on the way (not executed, no reply).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -21,6 +21,8 @@ namespace DeviceStandIn
 
 		private static UdpClient _socket;
 		private static bool _unlocked;
+		private static int _lose;
+		private static int _writes;
 		private static readonly List<string> _memory = new List<string>();
 
 		public static void Start(string[] options)
@@ -30,6 +32,8 @@ namespace DeviceStandIn
 			{
 				if (option.StartsWith("-address="))
 					address = IPAddress.Parse(option.Substring("-address=".Length));
+				if (option.StartsWith("-lose="))
+					_lose = int.Parse(option.Substring("-lose=".Length));
 			}
 			_socket = new UdpClient(new IPEndPoint(address, 1234));
 			var thread = new Thread(Serve);
@@ -44,6 +48,8 @@ namespace DeviceStandIn
 				IPEndPoint sender = new IPEndPoint(IPAddress.Any, 0);
 				byte[] request = _socket.Receive(ref sender);
 				if (request.Length < 2)
+					continue;
+				if (request[0] == 1 && ++_writes == _lose)
 					continue;
 				byte[] reply = new byte[request.Length];
 				Array.Copy(request, 1, reply, 1, request.Length - 1);
@@ -71,6 +77,7 @@ namespace DeviceStandIn
 					if (!_unlocked)
 						return 1;
 					_memory.Clear();
+					_writes = 0;
 					Console.WriteLine("ERASE");
 					return 0;
 				case 1:
