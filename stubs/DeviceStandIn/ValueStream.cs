@@ -86,7 +86,7 @@ namespace DeviceStandIn
 						sent += count;
 					}
 				}
-				Thread.Sleep(10);
+				Thread.Sleep(1);
 			}
 		}
 
