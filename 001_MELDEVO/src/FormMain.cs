@@ -332,6 +332,10 @@ namespace MELDEVO
             ReadPossibleConnections();
 
             _NoDigits = Storage.Instance.ReadInteger("NumberOfDigits");
+            // The display and the record picture are added before the designer's controls; on
+            // Mono they only come above the measurement group once their windows exist.
+            _EditMesswert.BringToFront();
+            _pictureBoxRecord.BringToFront();
         }
 
         /// <summary>
