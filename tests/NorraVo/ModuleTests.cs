@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using global::NorraVo;
 using global::NorraVo.HexFile;
+using MELDEVO.Language;
 using MELDEVO.Network.UDP;
 using MELDEVO.Persistence;
 using Xunit;
@@ -16,6 +17,7 @@ namespace MELDEVO.Tests.NorraVo
 	{
 		public ModuleTests()
 		{
+			LangMan.Init("NorraVoTests", "English");   // no language file: the texts stay the program's own
 			Storage.Init("NorraVoTests", true);
 			Storage.Instance.Write("Nic_MacAddress", "02:00:00:00:00:10");
 		}
