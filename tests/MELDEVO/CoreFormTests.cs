@@ -217,6 +217,11 @@ namespace MELDEVO.Tests.Core
 			Assert.False(_app.Ui(() => g1.Visible));
 			_app.Ui(() => { _app.Tree.FindItem(Identifier.ChannelLimitSwitch0Threshold).SetColValue(1, "-1000"); return 0; });
 			Assert.True(CoreForm.WaitFor(() => _app.Ui(() => g1.Visible), 5000));
+			// output 2 is software controlled: its "Set" check switches it, LED A2 follows
+			PictureBox a2 = _app.Field<PictureBox>("_LEDA2On");
+			_app.Ui(() => { _app.Tree.FindItem(Identifier.DigitalOutput1Set).SetColValue(1, "true"); return 0; });
+			Assert.True(CoreForm.WaitFor(() => _app.Ui(() => a2.Visible), 5000), _device.Output);
+			Assert.Contains("tcp set_digital_output 2,1", _device.Output);
 		}
 
 		[Fact]
