@@ -229,6 +229,8 @@ namespace MELDEVO.Dialogs
             // Close this form ok
             _formLeaveStatus = "Ok";
             // The dialog closes with "Ok" even when modules failed or the run was cancelled.
+            // Enabled again first: Mono does not close a disabled form.
+            this.Enabled = true;
             base.Close();
         }
 

@@ -1,0 +1,88 @@
+extern alias MELDEVO001;
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace MELDEVO.Tests.Core
+{
+	/// <summary>
+	/// Acts on 001's modal dialogs as a user does: waits for the dialog to open, fills its controls and
+	/// presses its buttons, always on the dialog's own (the main window's) thread.
+	/// </summary>
+	static class Dlg
+	{
+		public static T Field<T>(object owner, string name)
+		{
+			for (Type type = owner.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+				if (field != null)
+					return (T)field.GetValue(owner);
+			}
+			throw new MissingFieldException(owner.GetType().Name, name);
+		}
+
+		/// <summary>Runs a private handler of the main window (e.g. a menu item's Click) without waiting for it.</summary>
+		public static void Start(Form form, string handler)
+		{
+			MethodInfo method = form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
+			object[] args = method.GetParameters().Length == 0 ? new object[0] : new object[] { form, EventArgs.Empty };
+			form.BeginInvoke((Action)(() => method.Invoke(form, args)));
+		}
+
+		/// <summary>The open, visible form whose class is named typeName.</summary>
+		public static Form WaitFor(string typeName, int ms = 10000)
+		{
+			Form found = null;
+			CoreForm.WaitFor(() => (found = Open(typeName)) != null, ms);
+			if (found == null)
+				throw new TimeoutException(typeName + " did not open");
+			return found;
+		}
+
+		public static Form Open(string typeName)
+		{
+			Form[] forms = null;
+			CoreForm app = CoreForm.Instance;
+			app.Form.Invoke((Action)(() => forms = Application.OpenForms.Cast<Form>().ToArray()));
+			return forms.FirstOrDefault(f => f.GetType().Name == typeName && (bool)f.Invoke((Func<bool>)(() => f.Visible)));
+		}
+
+		public static void Do(Form form, Action action)
+		{
+			form.Invoke(action);
+		}
+
+		/// <summary>Presses the button without waiting: the button may open a modal dialog of its own.</summary>
+		public static void Click(Form form, string button)
+		{
+			form.BeginInvoke((Action)(() => Field<Button>(form, button).PerformClick()));
+		}
+
+		/// <summary>Presses the button of the open message box that gives result and returns the box's text.</summary>
+		public static string Answer(DialogResult result, int ms = 10000)
+		{
+			Form box = WaitFor("MessageBoxForm", ms);
+			string text = null;
+			Do(box, () =>
+			{
+				text = Field<string>(box, "msgbox_text");
+				Field<Button[]>(box, "buttons").First(b => b != null && (b.DialogResult == result || b.Text.Replace("&", "") == result.ToString())).PerformClick();
+			});
+			return text;
+		}
+
+		/// <summary>Enters path in the open file dialog and confirms it.</summary>
+		public static void ChooseFile(FileDialog dialog, string path)
+		{
+			Form form = null;
+			CoreForm.WaitFor(() => (form = Field<Form>(dialog, "form")) != null && (bool)form.Invoke((Func<bool>)(() => form.Visible)), 10000);
+			Do(form, () =>
+			{
+				Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
+				Field<Button>(dialog, "openSaveButton").PerformClick();
+			});
+		}
+	}
+}
