@@ -43,10 +43,8 @@ namespace MELDEVO.Tests.Core
 
 		public static Form Open(string typeName)
 		{
-			Form[] forms = null;
 			CoreForm app = CoreForm.Instance;
-			app.Form.Invoke((Action)(() => forms = Application.OpenForms.Cast<Form>().ToArray()));
-			return forms.FirstOrDefault(f => f.GetType().Name == typeName && (bool)f.Invoke((Func<bool>)(() => f.Visible)));
+			return app.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == typeName && f.Visible));
 		}
 
 		public static void Do(Form form, Action action)
@@ -65,24 +63,28 @@ namespace MELDEVO.Tests.Core
 		{
 			Form box = WaitFor("MessageBoxForm", ms);
 			string text = null;
+			Button button = null;
 			Do(box, () =>
 			{
 				text = Field<string>(box, "msgbox_text");
-				Field<Button[]>(box, "buttons").First(b => b != null && (b.DialogResult == result || b.Text.Replace("&", "") == result.ToString())).PerformClick();
+				button = Field<Button[]>(box, "buttons").First(b => b != null && (b.DialogResult == result || b.Text.Replace("&", "") == result.ToString()));
 			});
+			box.BeginInvoke((Action)(() => button.PerformClick()));
 			return text;
 		}
 
 		/// <summary>Enters path in the open file dialog and confirms it.</summary>
 		public static void ChooseFile(FileDialog dialog, string path)
 		{
-			Form form = null;
-			CoreForm.WaitFor(() => (form = Field<Form>(dialog, "form")) != null && (bool)form.Invoke((Func<bool>)(() => form.Visible)), 10000);
-			Do(form, () =>
+			CoreForm app = CoreForm.Instance;
+			Form form = Field<Form>(dialog, "form");
+			if (!CoreForm.WaitFor(() => app.Ui(() => form.Visible), 10000))
+				throw new TimeoutException("file dialog did not open");
+			app.Form.BeginInvoke((Action)(() =>
 			{
 				Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
 				Field<Button>(dialog, "openSaveButton").PerformClick();
-			});
+			}));
 		}
 	}
 }
