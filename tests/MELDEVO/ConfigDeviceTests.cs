@@ -89,7 +89,7 @@ namespace MELDEVO.Tests.Core
 			_app.Ui(() => ((FileDialog)MainField("_saveFileDialog")).InitialDirectory = ((FileDialog)MainField("_openFileDialog")).InitialDirectory = _dir);
 			Dlg.Start(_app.Form, "menuItemFileSaveAs_Click");
 			Dlg.ChooseFile((FileDialog)MainField("_saveFileDialog"), file);
-			Assert.True(CoreForm.WaitFor(() => File.Exists(file), 5000), "not saved: " + string.Join(",", Directory.GetFiles(_dir)) + " " + _app.CloseMessageBox());
+			Assert.True(CoreForm.WaitFor(() => File.Exists(file), 5000), "not saved: " + _app.CloseMessageBox());
 			Assert.Contains("<ChannelSensorSensitivity>4</ChannelSensorSensitivity>", File.ReadAllText(file, Encoding.Unicode));
 
 			// the module changes after the save
@@ -136,7 +136,8 @@ namespace MELDEVO.Tests.Core
 			Assert.Equal("Samples = " + data.Length, lines.Single(l => l.StartsWith("Samples = ")).TrimEnd());
 			double[] times = data.Select(l => Number(l.Split(' ')[0])).ToArray();
 			Assert.True(times[1] > times[0] && times[0] > 0);
-			Number(data[0].Split(' ')[1]);
+			double value;
+			Assert.True(double.TryParse(data[0].Split(' ')[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value), data[0]);
 		}
 
 		[Fact]
