@@ -30,6 +30,7 @@ namespace MELDEVO.Tests.Core
 		public ConfigDeviceTests()
 		{
 			Directory.CreateDirectory(_dir);
+			Dlg.Use001Language();
 			_app.Connect(Module);
 		}
 

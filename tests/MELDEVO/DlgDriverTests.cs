@@ -1,8 +1,12 @@
 extern alias MELDEVO001;
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using MELDEVO001::MELDEVO;
+using MELDEVO.Language;
+using MELDEVO.Persistence;
 
 namespace MELDEVO.Tests.Core
 {
@@ -12,6 +16,22 @@ namespace MELDEVO.Tests.Core
 	/// </summary>
 	static class Dlg
 	{
+		/// <summary>001's English language files, as the main window had them at its start: the language
+		/// manager is shared with the other programs' tests in this process.</summary>
+		public static void Use001Language()
+		{
+			CoreForm app = CoreForm.Instance;
+			string dir = AppDomain.CurrentDomain.BaseDirectory;
+			while (!Directory.Exists(Path.Combine(dir, "001_MELDEVO")))
+				dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+			Storage.Instance.Write("ActiveLanguage", "English");
+			app.Ui(() =>
+			{
+				LangMan.Init("SELDAVIK_MELDEVO600", "English", Path.Combine(dir, "001_MELDEVO"), "lang_??.xml");
+				return typeof(FormMain).GetMethod("UpdateLanguage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(app.Form, null);
+			});
+		}
+
 		public static T Field<T>(object owner, string name)
 		{
 			for (Type type = owner.GetType(); type != null; type = type.BaseType)

@@ -25,13 +25,13 @@ namespace MELDEVO.Tests.Core
 		public LanguageHelpTests()
 		{
 			Directory.CreateDirectory(_dir);
+			Dlg.Use001Language();
 		}
 
 		public void Dispose()
 		{
 			// back to English for the other tests
-			Storage.Instance.Write("ActiveLanguage", "English");
-			_app.Ui(() => typeof(FormMain).GetMethod("UpdateLanguage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_app.Form, null));
+			Dlg.Use001Language();
 			GlobalInfo.TrackHelp = false;
 			Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", null);
 			_app.CloseMessageBox();

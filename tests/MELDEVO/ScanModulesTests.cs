@@ -25,6 +25,7 @@ namespace MELDEVO.Tests.Core
 		{
 			Storage.Instance.Write("Nic_MacAddress", "02:00:00:00:00:10");
 			Storage.Instance.SetList("ExternalModules", new List<string>());
+			Dlg.Use001Language();
 		}
 
 		public void Dispose()
