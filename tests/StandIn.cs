@@ -13,8 +13,15 @@ namespace MELDEVO.Tests
 	{
 		private readonly Process _process;
 
+		// The one running now: a test whose constructor failed after starting it never disposes it.
+		private static StandIn _running;
+		private bool _disposed;
+
 		public StandIn(bool inDevice, params string[] args)
 		{
+			if (_running != null)
+				_running.Dispose();
+			_running = this;
 			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceStandIn.exe");
 			string arguments = string.Join(" ", args);
 			var info = inDevice
@@ -48,6 +55,11 @@ namespace MELDEVO.Tests
 
 		public void Dispose()
 		{
+			if (_disposed)
+				return;
+			_disposed = true;
+			if (_running == this)
+				_running = null;
 			try { _process.StandardInput.Close(); } catch (IOException) { }
 			if (!_process.WaitForExit(3000))
 				_process.Kill();

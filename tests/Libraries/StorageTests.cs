@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Windows.Forms;
 using MELDEVO.Persistence;
 using Xunit;
 
@@ -26,6 +27,8 @@ namespace MELDEVO.Tests.Libraries
 			Assert.Equal(7, Storage.Instance.ReadInteger("Missing", 7));
 			Assert.True(Storage.Instance.ReadBoolean(Storage.DISPLAYMODE + "Missing", true));
 			Storage.Instance.Persist();
+			// Back to the program's own storage, which the other tests' forms use.
+			Storage.Init(Application.ProductName, false);
 		}
 	}
 }
