@@ -31,7 +31,9 @@ namespace MELDEVO.Tests.ListItems
 			// Its own port, so that a module stand-in left running on 23 does not collide.
 			using (var device = new StandIn(true, "tcp", "-port=2323"))
 			{
-				TcpIp.ClassInit();
+				// The queue the main window of CoreForm subscribed to stays, when that window is up.
+				if (TcpIp.Inst == null)
+					TcpIp.ClassInit();
 				Assert.True(TcpIp.Connect("192.0.2.20", 2323));
 				try
 				{
