@@ -433,8 +433,8 @@ namespace DeviceStandIn
 				OutputLevel(1, overload) + "," + OutputLevel(2, overload) + "," + Settings["par_packet_switch"];
 		}
 
-		/// <summary>Digital output n (enable,inverted,mode): 0 threshold n, 1 overload, 2 software set,
-		/// 3 system error (none), 4 parameter set 2 active.</summary>
+		/// <summary>Digital output n (enable,inverted,mode): 0 threshold n, 1 overload, 2 software set
+		/// (reported as set, without Invert), 3 system error (none), 4 parameter set 2 active.</summary>
 		private static int OutputLevel(int no, bool overload)
 		{
 			string[] f = Settings["digital_output" + no].Split(',');
@@ -448,7 +448,7 @@ namespace DeviceStandIn
 				case "4": on = Settings["par_packet_switch"] == "2"; break;
 				default: on = false; break;
 			}
-			return (on ^ (f[1] == "1")) ? 1 : 0;
+			return (on ^ (f[1] == "1" && f[2] != "2")) ? 1 : 0;
 		}
 	}
 }

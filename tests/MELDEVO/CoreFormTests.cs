@@ -194,10 +194,25 @@ namespace MELDEVO.Tests.Core
 			Assert.Contains("tcp ch_analog_out_mode 2", _device.Output);
 			// reset on is "0" on the wire
 			Assert.Contains("tcp reset 0", _device.Output);
-			Assert.True(CoreForm.WaitFor(() => _app.Value(Identifier.ChannelSensorSensitivity) == "5", 5000));
+			// the module's replies set the tree, in the order sent
+			Assert.True(CoreForm.WaitFor(() => _app.Value(Identifier.ChannelLimitSwitch0Threshold) == "-1000", 5000));
+			Assert.Equal("5", _app.Value(Identifier.ChannelSensorSensitivity));
 			Assert.Equal("2", _app.Value(Identifier.ChannelAnalogOutMode));
 			Assert.Equal("1", _app.Value(Identifier.Reset));
-			Assert.Equal("-1000", _app.Value(Identifier.ChannelLimitSwitch0Threshold));
+		}
+
+		[Fact]
+		public void RefusedAddressLeavesTheTreeAndTheNextGroupWrite()
+		{
+			_app.Connect(Module);
+			_app.Form.BeginInvoke((Action)(() => _app.Tree.FindItem(Identifier.IPAddress).SetColValue(1, "abc")));
+			string text = null;
+			Assert.True(CoreForm.WaitFor(() => (text = _app.CloseMessageBox()) != null, 5000));
+			Assert.Contains("223.255.255.255", text);
+			Assert.Equal(Module, _app.Value(Identifier.IPAddress));
+			_app.Ui(() => { _app.Tree.FindItem(Identifier.DefaultGateway).SetColValue(1, "192.0.2.2"); return 0; });
+			Assert.True(CoreForm.WaitFor(() => _device.Output.Contains("tcp ip_address 1," + Module + ",23,"), 5000), _device.Output);
+			Assert.DoesNotContain("abc", _device.Output);
 		}
 
 		[Fact]

@@ -10,7 +10,7 @@ namespace MELDEVO.ListItems
     /// <summary>
     /// Row of the settings tree: column 0 the name, column 1 the value, column 2 the unit. The
     /// value is kept in device format. A value set with FormatHint.Device is only shown; a value
-    /// set with FormatHint.Local, or edited by the user, is also sent to the device, through the
+    /// set with FormatHint.Local, or edited by the user, is sent to the device, through the
     /// item's own message or, without one, through the root's group messages.
     /// </summary>
     public class ListItemBase : TreeItem
@@ -244,12 +244,16 @@ namespace MELDEVO.ListItems
         }
 
         /// <summary>
-        /// Sends the new value, then keeps it.
+        /// Sends the new value. A connected module's reply sets the value, so a value that was
+        /// refused or not sent is not kept; without a module (file tree) the value is kept.
         /// </summary>
         protected virtual void ChangeValue(string deviceValue)
         {
             SendValue(deviceValue);
-            _value = deviceValue;
+            if (GlobalInfo.Mode != eMode.Connected)
+            {
+                _value = deviceValue;
+            }
         }
 
         protected virtual void SendValue(string deviceValue)

@@ -36,9 +36,10 @@ namespace MELDEVO.ListItems
             return LocalToDevice(text, out deviceValue);
         }
 
-        protected override void SendValue(string deviceValue)
+        protected override void ChangeValue(string deviceValue)
         {
             Storage.Instance.Write(_storageKey, deviceValue);
+            _value = deviceValue;
         }
     }
 }
