@@ -315,10 +315,12 @@ namespace MELDEVO
             if (_comboBoxIPAddresses.Items.Count > 0 && GlobalInfo.Mode != eMode.FileOpen)
             {
                 int index = _comboBoxIPAddresses.SelectedIndex;
+                _comboBoxIPAddressesInProgramChange = true;
                 _comboBoxIPAddresses.Items.RemoveAt(0);
                 // Index 0 is rebuilt so the "Not connected" text appears in the new language.
                 _comboBoxIPAddresses.Items.Insert(0, ModuleDescription("", ""));
                 _comboBoxIPAddresses.SelectedIndex = index;
+                _comboBoxIPAddressesInProgramChange = false;
             }
         }
 

@@ -58,6 +58,30 @@ namespace MELDEVO.Tests.Core
 		}
 
 		[Fact]
+		public void CancelGivesTheWindowBackAndAChangeWhileConnectedKeepsTheConnection()
+		{
+			using (var device = new StandIn(true, "tcp"))
+			{
+				_app.Connect(Module);
+				ToolStripMenuItem file = _app.Field<ToolStripMenuItem>("_menuItemMainFile");
+				foreach (string button in new[] { "_buttonCancel", "_buttonOK" })
+				{
+					Dlg.Start(_app.Form, "menuItemLanguage_Click");
+					Form dialog = Dlg.WaitFor("DlgLanguage");
+					Dlg.Do(dialog, () => Dlg.Field<ComboBox>(dialog, "_comboBoxLanguages").Text = "Deutsch");
+					Dlg.Click(dialog, button);
+					Assert.True(CoreForm.WaitFor(() => Dlg.Open("DlgLanguage") == null && _app.Ui(() => _app.Form.Enabled), 5000), button);
+				}
+				Assert.True(CoreForm.WaitFor(() => _app.Ui(() => file.Text) == "&Datei", 5000));
+				Thread.Sleep(1000);
+				Assert.Equal(eMode.Connected, GlobalInfo.Mode);
+				// the device was read once, at the connect
+				Assert.Single(device.Output.Split('\n'), line => line.Contains("manufacturer_data=?"));
+				_app.Disconnect();
+			}
+		}
+
+		[Fact]
 		public void CommunicationWindowListsSentAndReceivedLinesAndClears()
 		{
 			using (new StandIn(true, "tcp"))

@@ -53,6 +53,7 @@ namespace NorraVo.Dialogs
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
+            base.DialogResult = DialogResult.Cancel;
             base.Hide();
         }
 
