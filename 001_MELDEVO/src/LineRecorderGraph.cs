@@ -8,7 +8,8 @@ namespace MELDEVO
     /// Draws the data stream as one line in the recorder window's graph pane: while streaming the
     /// x axis shows the last FrameWidth seconds; a loaded file is shown with its own range.
     /// NewData runs on the queue's thread: it collects the new points and builds a new point list
-    /// only when the graph is to be redrawn, so a paint never sees a list that is being changed.
+    /// only when the graph is to be redrawn, so a paint never sees a list that is being changed;
+    /// the window scales the axes on its own thread when it redraws.
     /// </summary>
     public class LineRecorderGraph
     {
@@ -113,7 +114,6 @@ namespace MELDEVO
             _curve.Points = points;
             _pane.XAxis.Scale.Min = minX;
             _pane.XAxis.Scale.Max = minX + _frameWidth;
-            _pane.AxisChange();
             return true;
         }
     }

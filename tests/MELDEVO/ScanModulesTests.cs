@@ -107,7 +107,7 @@ namespace MELDEVO.Tests.Core
 		}
 
 		[Fact]
-		public void ConfigOneGivesTheModuleTheNewStaticAddressSeenInTheNextScan()
+		public void ConfigOneRefusesAnOutsideAddressThenGivesTheNewStaticAddressSeenInTheNextScan()
 		{
 			using (new StandIn(true, "modules", "-count=1"))
 			{
@@ -120,8 +120,13 @@ namespace MELDEVO.Tests.Core
 				Dlg.Do(one, () =>
 				{
 					Dlg.Field<RadioButton>(one, "_radioButtonStaticIpManual").Checked = true;
-					Dlg.Field<UsrCtrlIpAddress>(one, "_usrCtrlIpAddressSet").IpAddress = "192.0.2.31";
+					Dlg.Field<UsrCtrlIpAddress>(one, "_usrCtrlIpAddressSet").IpAddress = "192.0.3.31";
 				});
+				// an address outside the adapter's network is refused and the dialog stays open
+				Dlg.Click(one, "_buttonOk");
+				Assert.Equal("Invalid data! Operation not performed!", Dlg.Answer(DialogResult.OK));
+				Assert.False(CoreForm.WaitFor(() => Dlg.Open("DlgConfigOne") == null, 1000), "closed after a refused address");
+				Dlg.Do(one, () => Dlg.Field<UsrCtrlIpAddress>(one, "_usrCtrlIpAddressSet").IpAddress = "192.0.2.31");
 				Dlg.Click(one, "_buttonOk");
 				Assert.Equal("Operation succeeded!", Dlg.Answer(DialogResult.OK, 15000));
 

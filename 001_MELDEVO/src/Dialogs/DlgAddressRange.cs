@@ -72,8 +72,8 @@ namespace MELDEVO.Dialogs
 
 		private void _buttonOk_Click(object sender, EventArgs e)
 		{
-			// The OK button's DialogResult closes the form after this handler, so the flag is set
-			// first and each early return keeps the dialog open; only the last step clears it.
+			// Only the last step closes the form with OK, so the flag is set first and each early
+			// return keeps the dialog open; the last step clears it.
 			_prohibitClosing = true;
 
 			if (!_usrCtrlIpAddressStart.ValidateControl() || !_usrCtrlIpAddressEnd.ValidateControl())
@@ -117,7 +117,7 @@ namespace MELDEVO.Dialogs
 			this._currentNIC.StartIPAddressString = this._usrCtrlIpAddressStart.IpAddress;
 			this._currentNIC.EndIPAddressString = this._usrCtrlIpAddressEnd.IpAddress;
 			this._prohibitClosing = false;
-
+			this.DialogResult = DialogResult.OK;
 		}
 
 		private void DlgAddressRange_Load(object sender, EventArgs e)
@@ -169,6 +169,7 @@ namespace MELDEVO.Dialogs
 		{
 			// Clears the flag a failed OK left set, so Cancel still closes the dialog.
 			_prohibitClosing = false;
+			DialogResult = DialogResult.Cancel;
 		}
 
 		#endregion
@@ -271,7 +272,6 @@ namespace MELDEVO.Dialogs
 			// _buttonOk
 			// 
 			this._buttonOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			this._buttonOk.DialogResult = DialogResult.OK;
 			this._buttonOk.Location = new Point(446, 310);
 			this._buttonOk.Name = "_buttonOk";
 			this._buttonOk.Size = new Size(75, 23);

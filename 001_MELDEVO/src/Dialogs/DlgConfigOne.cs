@@ -131,7 +131,7 @@ namespace MELDEVO.Dialogs {
         }
 
         private void DlgConfigOne_FormClosing(object sender, FormClosingEventArgs e) {
-            // Cancels a close started by the OK button's DialogResult. LangMan.Detach runs only
+            // Cancels a close after a refused OK. LangMan.Detach runs only
             // when the form really closes, pairing with Attach in Load.
             if (_prohibitClosing) {
                 e.Cancel = true;
@@ -141,9 +141,8 @@ namespace MELDEVO.Dialogs {
         }
 
         /// <summary>
-        /// The OK button carries DialogResult.OK, so the form closes after this handler unless
-        /// _prohibitClosing is set. Clearing it first stops an earlier invalid attempt from
-        /// blocking this one.
+        /// The form closes with OK at the end of this handler unless _prohibitClosing is set.
+        /// Clearing it first stops an earlier invalid attempt from blocking this one.
         /// </summary>
         private void _buttonOk_Click(object sender, EventArgs e) {
             _prohibitClosing = false;
@@ -179,6 +178,9 @@ namespace MELDEVO.Dialogs {
                 _prohibitClosing = true;
             }
             this.Cursor = Cursors.Default;
+            if (!_prohibitClosing) {
+                DialogResult = DialogResult.OK;
+            }
         }
 
         /// <summary>
@@ -217,6 +219,7 @@ namespace MELDEVO.Dialogs {
         private void _buttonCancel_Click(object sender, EventArgs e) {
             // Lets Cancel close the dialog even after a rejected OK left closing blocked.
             _prohibitClosing = false;
+            DialogResult = DialogResult.Cancel;
         }
 
         private void DlgConfigOne_KeyDown(object sender, KeyEventArgs e) {
@@ -581,7 +584,6 @@ namespace MELDEVO.Dialogs {
             // _buttonOk
             // 
             this._buttonOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this._buttonOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this._buttonOk.Location = new System.Drawing.Point(388, 259);
             this._buttonOk.Name = "_buttonOk";
             this._buttonOk.Size = new System.Drawing.Size(75, 23);

@@ -378,6 +378,8 @@ namespace MELDEVO.Dialogs
 
         private void _listViewModules_SelectedIndexChanged(object sender, System.EventArgs e)
         {
+            // Under Mono a click after a nested dialog selects without focusing the list.
+            _listViewModules.Focus();
             UpdateFormControls();
         }
 
@@ -388,6 +390,7 @@ namespace MELDEVO.Dialogs
 
         private void _listViewAdditionalIPAddresses_SelectedIndexChanged(object sender, System.EventArgs e)
         {
+            _listViewAdditionalIPAddresses.Focus();
             UpdateFormControls();
         }
 

@@ -54,6 +54,7 @@ namespace MELDEVO.Dialogs
             }
             else
             {
+                _graphLineRecorder.AxisChange();
                 Refresh();
             }
         }
