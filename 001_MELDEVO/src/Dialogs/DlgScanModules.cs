@@ -378,7 +378,8 @@ namespace MELDEVO.Dialogs
 
         private void _listViewModules_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            // Under Mono a click after a nested dialog selects without focusing the list.
+            // Under Mono a click after a nested dialog selects (or, on the selected row, only clicks)
+            // without focusing the list.
             _listViewModules.Focus();
             UpdateFormControls();
         }
@@ -588,6 +589,7 @@ namespace MELDEVO.Dialogs
             this._listViewModules.UseCompatibleStateImageBehavior = false;
             this._listViewModules.View = System.Windows.Forms.View.Details;
             this._listViewModules.SelectedIndexChanged += new System.EventHandler(this._listViewModules_SelectedIndexChanged);
+            this._listViewModules.Click += new System.EventHandler(this._listViewModules_SelectedIndexChanged);
             this._listViewModules.Enter += new System.EventHandler(this._listViewModules_Enter);
             // 
             // _columnHeaderMACAddress
@@ -637,6 +639,7 @@ namespace MELDEVO.Dialogs
             this._listViewAdditionalIPAddresses.UseCompatibleStateImageBehavior = false;
             this._listViewAdditionalIPAddresses.View = System.Windows.Forms.View.Details;
             this._listViewAdditionalIPAddresses.SelectedIndexChanged += new System.EventHandler(this._listViewAdditionalIPAddresses_SelectedIndexChanged);
+            this._listViewAdditionalIPAddresses.Click += new System.EventHandler(this._listViewAdditionalIPAddresses_SelectedIndexChanged);
             this._listViewAdditionalIPAddresses.Enter += new System.EventHandler(this._listViewAdditionalIPAddresses_Enter);
             // 
             // _columnHeaderAdditionalIPAddress
