@@ -18,14 +18,12 @@ namespace MELDEVO
     {
         protected enum FileStateLineRecorder { NothingTouched, OpenedToLoadData, Recording };
 
-        protected static FileStateLineRecorder _fileState;
+        protected static FileStateLineRecorder _fileState = FileStateLineRecorder.NothingTouched;
 
         protected System.IFormatProvider _culture;
 
         public FileLineRecorder()
         {
-            // Every construction resets the shared state, including for instances already in use.
-            _fileState = FileStateLineRecorder.NothingTouched;
             // Fixed en-US culture so numbers are written and read with '.' as decimal separator
             // regardless of system settings.
             _culture = new System.Globalization.CultureInfo("en-US", false);

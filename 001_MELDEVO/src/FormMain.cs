@@ -2493,6 +2493,8 @@ namespace MELDEVO
             moduleName = GetSelectedModuleName();
             ListItemRoot RootItem = _modelConnected.Root.Nodes[0] as ListItemRoot;
             MELDEVO.Network.INicInfo nic =GetCurrentNic();
+            // Without the stored adapter there is no own address for the stream to go to.
+            if (nic == null) return false;
             string port = RootItem.GetItemValue(Identifier.DataStreamPort, Identifier.Unknown, "");
             string Enable = RootItem.GetItemValue(Identifier.DataStreamEnable, Identifier.Unknown, "");
 

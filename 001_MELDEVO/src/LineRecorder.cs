@@ -244,7 +244,8 @@ namespace MELDEVO
 
             if (PrepareStreaming(ref _moduleNameConnected, ref ownPort, ref ownIPAddress, ref engineeringUnit, ref streamingRate))
             {
-                // The queue listens on ownPort + 1 but availability is checked for ownPort.
+                // The queue listens on ownPort (bound here) for datagrams sent from the module's
+                // ownPort + 1 (Start below).
                 if (!_queue.PortIsAvailable(ownIPAddress, ownPort))
                 {
                     MELDEVO.Language.MsgBox.Show("The port setting is currently used by another application. Please change your port setting to a different value.");

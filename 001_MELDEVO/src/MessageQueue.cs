@@ -86,8 +86,8 @@ namespace MELDEVO.ThreadedQueue
         /// </summary>
         public void Stop()
         {
-            if (_udpClient != null) { _udpClient.Close(); }
             Running = false;
+            if (_udpClient != null) { _udpClient.Close(); }
         }
 
         #endregion

@@ -128,6 +128,16 @@ namespace MELDEVO.Tests.LineRecorderParts
 			}
 			Directory.Delete(folder, true);
 		}
+
+		[Fact]
+		public void StartWithoutTheStoredAdapterStaysReady()
+		{
+			Storage.Instance.Write("Nic_MacAddress", "02:00:00:00:00:99");
+			Exception error = Record.Exception(() => Recorder.Press("toggleStartStop"));
+			Storage.Instance.Write("Nic_MacAddress", "02:00:00:00:00:10");
+			Assert.Null(error);
+			Assert.False(_app.Ui(() => Recorder.Field<CheckBox>("_toggleButtonStartStop").Checked));
+		}
 	}
 
 	public class LineRecorderTests
@@ -163,6 +173,34 @@ namespace MELDEVO.Tests.LineRecorderParts
 				Assert.Equal(4, Recorder.Pane.YAxis.Scale.Max);
 				return 0;
 			});
+			Directory.Delete(folder, true);
+		}
+
+		[Fact]
+		public void TimeRangeShowsSecondsAndTakesZero()
+		{
+			CoreForm app = CoreForm.Instance;
+			TextBox text = Recorder.Field<TextBox>("_textBoxTimeRange");
+			TrackBar track = Recorder.Field<TrackBar>("_trackBarTimeRange");
+			// from 150 s on, one track step is 65.66 s
+			app.Ui(() => { Recorder.Form.SetTimeWindow(200); return 0; });
+			Assert.Equal("200", app.Ui(() => text.Text));
+			Assert.Equal(150, app.Ui(() => track.Value));
+			app.Ui(() => text.Text = "0");
+			Assert.Equal(1, app.Ui(() => track.Value));
+			app.Ui(() => { Recorder.Form.SetTimeWindow(10); return 0; });
+		}
+
+		[Fact]
+		public void ANewRecorderLeavesARunningRecordingAlone()
+		{
+			string folder = Recorder.TempFolder();
+			Storage.Instance.Write("LineRecorder_DirectoryRecording", folder);
+			var recording = new FileWriteLineRecorder();
+			recording.StartRecording("Module1", "[s]", "[N]");
+			new FileOpenLineRecorder();
+			recording.Close();
+			Assert.StartsWith("Header;Module1 ", File.ReadAllLines(Directory.GetFiles(folder).Single()).FirstOrDefault());
 			Directory.Delete(folder, true);
 		}
 

@@ -42,7 +42,7 @@ namespace MELDEVO.Dialogs
 
         public void SetTimeWindow(int p_seconds)
         {
-            _trackBarTimeRange.Value = p_seconds;
+            _textBoxTimeRange.Text = p_seconds.ToString();
         }
 
         public void RefreshGraph()
@@ -119,6 +119,7 @@ namespace MELDEVO.Dialogs
             {
                 _textBoxTimeRange.Text = ((int) (65.66*_trackBarTimeRange.Value - 9699)).ToString();
             }
+            _stopChange = false;
         }
 
         private void _textBoxTimeRange_TextChanged(object sender, EventArgs e)
@@ -134,18 +135,19 @@ namespace MELDEVO.Dialogs
                 var l_value = int.Parse(_textBoxTimeRange.Text);
                 if (l_value < 150)
                 {
-                    _trackBarTimeRange.Value = l_value;
+                    _trackBarTimeRange.Value = Math.Max(l_value, _trackBarTimeRange.Minimum);
                 }
                 else
                 {
                     _trackBarTimeRange.Value = (int) (l_value/65.66 + 147.71550411209262);
                 }
             }
+            _stopChange = false;
         }
 
         private void _textBoxTimeRange_KeyDown(object sender, KeyEventArgs e)
         {
-            if ((_textBoxTimeRange.Text.Length != 4) && (((e.KeyValue >= 48) && (e.KeyValue <= 57)) ||
+            if ((_textBoxTimeRange.Text.Length != 4) && (e.Modifiers == Keys.None) && (((e.KeyValue >= 48) && (e.KeyValue <= 57)) ||
                 ((e.KeyValue >= 96) && (e.KeyValue <= 105))) || e.KeyValue == 8)
             {
                 // accept
