@@ -35,11 +35,10 @@ namespace MELDEVO
                 // Setting the same mode again raises nothing.
                 if (_Mode != value)
                 {
-                    // With no subscriber the new value is discarded and Mode keeps its old value.
+                    eMode oldMode = _Mode;
+                    _Mode = value;
                     if (EventModeChanged != null)
                     {
-                        eMode oldMode = _Mode;
-                        _Mode = value;
                         // Handlers run after _Mode is updated, so reading Mode inside a handler
                         // already returns newMode.
                         EventModeChanged(oldMode, _Mode);

@@ -907,10 +907,8 @@ namespace MELDEVO
             bool bFound = false;
             float mValue = 0;
             string mReturnStringForValue = String.Empty;
-            // Finds the list inside the full reply to locate any text that follows it. The search
-            // runs on a lower-cased copy, so a list that differs in case would not be found and
-            // IndexOf would return -1.
-            int initialSearchPos = retval.ToLower().IndexOf(mList);
+            // Finds the list inside the full reply to locate any text that follows it.
+            int initialSearchPos = retval.IndexOf(mList);
             if (initialSearchPos + mList.Length < retval.Length)
             {
                 // Holds the tail after the list, for example ",dummy=(8e6)". Only the first value

@@ -80,9 +80,9 @@ namespace MELDEVO
         /// <returns>new gain as floating point string</returns>
         internal string NewGainStringFromSensitivity(float fSensitivity)
         {
-            // The fSensitivity parameter is not used; the gain is the force times 6. Example:
-            // force 2 gives "12".
-            float fGain = PhysicalCalibrationForce * 6f;
+            // The gain is six times the charge of the calibration force. Example: force 2 with
+            // sensitivity 4 gives "48".
+            float fGain = PhysicalCalibrationForce * fSensitivity * 6f;
             return FloatToString(fGain);
         }
 

@@ -433,6 +433,7 @@ namespace MELDEVO
             if (toTestSuccesPart != "ok") { return false; }
 
             int equalPos = p_commandToTest.IndexOf('=');
+            if (equalPos == -1) { return false; }
 
             // command
             String toTestCommandPart = p_commandToTest.Substring(commaPos + 1, equalPos - commaPos - 1).ToLower();

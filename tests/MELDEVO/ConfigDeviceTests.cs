@@ -183,7 +183,8 @@ namespace MELDEVO.Tests.Core
 			// Started, Unloaded
 			Form dialog = Calibrate(2, 50, 2);
 			Assert.True(CoreForm.WaitFor(() => Ask("engineering_unit") == "pC" && Ask("ch_sensor_sensitivity") == "1E-12", 5000));
-			Assert.Equal(12, GainPc(), 1);
+			// six times the charge of the force: 2 N * 4 pC/N * 6
+			Assert.Equal(48, GainPc(), 1);
 			// the load: a positive charge on the sensor
 			Assert.True(CoreForm.WaitFor(() => (float)MainField("_lastChargeValue") > 20, 15000));
 			// Loaded, NewGain, SuccessfullFinished

@@ -89,6 +89,7 @@ namespace MELDEVO.Tests.Core
 
 			Assert.True(Reply(new MsgChannelLimitSwitch(1, "10", "0", "-3"), "ok,ch_limit_switch=1,10.5,0,3"));
 			Assert.False(Reply(new MsgChannelLimitSwitch(1, "10", "0", "-3"), "ok,ch_limit_switch=1,12,0,3"));
+			Assert.False(Reply(new MsgChannelLimitSwitch(1, "10", "0", "-3"), "ok,ch_limit_switch"));
 			Assert.False(Reply(new MsgParPacketSwitch("2"), "ok,par_packet_switch=1"));
 			Assert.True(Reply(new MsgSetDigitalOutput(2, "1"), "ok,set_digital_output=2,1"));
 		}
