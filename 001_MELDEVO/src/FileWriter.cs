@@ -39,10 +39,9 @@ namespace MELDEVO
 				deviceName = deviceName.Replace(" ", "_");
                 // Assuming that filenames also could be french, it's better to specify format to prevent user setting change.
                 CultureInfo culture = new CultureInfo("en-US", true);
-				// Names are only unique to the second, and hh is a 12-hour clock. Recordings
-				// started 12 hours apart can produce the same name, and the Exists check then
-				// refuses to start.
-				string filename = Storage.Instance.Read("MeasurementPath") + "\\SELDAVIK_MELDEVO_" + deviceName + DateTime.Now.ToString("_yyyyMMdd_hhmmss", culture) + ".rec";
+				// Names are only unique to the second; a second recording started in the same
+				// second is refused by the Exists check.
+				string filename = Storage.Instance.Read("MeasurementPath") + "\\SELDAVIK_MELDEVO_" + deviceName + DateTime.Now.ToString("_yyyyMMdd_HHmmss", culture) + ".rec";
 				if (File.Exists(filename))
 					return false;
 
@@ -103,9 +102,8 @@ namespace MELDEVO
 
                 // Write timestamp with . and not the current decimal separator to prevent reading error dur to comma default (/dot in french/...)
                 CultureInfo culture = new CultureInfo("en-US", true);
-                // With N3 and en-US formatting, values from 1000 s upward get a comma group
-                // separator, for example "1,234.500".
-                string line = timeDifference.ToString("N3", culture) + " " + message;
+                // F3 writes no group separator, for example "1234.500".
+                string line = timeDifference.ToString("F3", culture) + " " + message;
 
                 WriteLine(line);
 
@@ -154,7 +152,7 @@ namespace MELDEVO
 			WriteLine("");
 			
 			WriteLine("[HEADER]");
-			WriteEntrance("StartingTime", _startTime.ToString("yyyy.MM.dd_hh:mm:ss"));
+			WriteEntrance("StartingTime", _startTime.ToString("yyyy.MM.dd_HH:mm:ss"));
             WriteEntrance("Comment", comment);
             // Reserve space for the sample count, which is updated while logging
 			Write("Samples = ");
@@ -166,9 +164,9 @@ namespace MELDEVO
 			// the start of the next line.
 			WriteLine("          ");
 			
-			WriteEntrance("DeviceName", "");
+			WriteEntrance("DeviceName", deviceName);
             WriteEntrance("SerialNumber", serialNo);
-            WriteEntrance("MeasRate", _recordDataInterval.ToString() + " sec");
+            WriteEntrance("MeasRate", _recordDataInterval.ToString(CultureInfo.InvariantCulture) + " sec");
 			WriteEntrance("Channels", "2");				// 2 channel file
 			WriteLine("");
 			

@@ -62,7 +62,7 @@ namespace MELDEVO.Dialogs
         private void DlgCommunication_Closing(object sender, FormClosingEventArgs e)
         {
             // A user close only hides the form, so it keeps logging; other close reasons detach it
-            // from LangMan.
+            // from LangMan and from the log.
             if (e.CloseReason == CloseReason.UserClosing)
             {
                 e.Cancel = true;
@@ -71,6 +71,7 @@ namespace MELDEVO.Dialogs
             else
             {
                 LangMan.Detach(this);
+                TcpIp.Inst.CommunicationLogEvent -= new TcpIp.CommunicationLogEventHandler(TcpIp_CommunicationLogEvent);
             }
         }
 
