@@ -280,7 +280,7 @@ namespace MELDEVO.Language
 
 		/// <summary>
 		/// In write mode empty headers are skipped; in read mode a header without a stored Text
-		/// shows its key, e.g. h0.
+		/// keeps its text.
 		/// </summary>
 		private static void TranslateListViewHeaders( int p_index, ColumnHeader p_header, XmlNode p_parentNode )
 		{
@@ -294,8 +294,12 @@ namespace MELDEVO.Language
 			}
 			else
 			{
-				// reading mode
-				p_header.Text = ReadHeaderText( p_parentNode, "h" + p_index.ToString() );
+				// reading mode; ReadHeaderText gives back the key, e.g. h0, when nothing is stored
+				string text = ReadHeaderText( p_parentNode, "h" + p_index.ToString() );
+				if( text != "h" + p_index.ToString() )
+				{
+					p_header.Text = text;
+				}
 			}
 		}
 
@@ -384,9 +388,9 @@ namespace MELDEVO.Language
 					parent = GetElement( _currentForm, parentControl.Name );
 				}
 
-				// Headers are only handled when the list's parent has an element in the current
-				// form.
-				if( parent != null )
+				// Headers are only handled for a named list whose parent has an element in the
+				// current form.
+				if( parent != null && listView.Name != "" )
 				{
 					// get or create listView node
 					XmlElement thisList = (XmlElement)GetElement( _currentForm, listView.Name );
@@ -416,12 +420,15 @@ namespace MELDEVO.Language
         /// </summary>
         private static void TranslateToolStripItem(ToolStripItem item)
         {
-            // Named items get the Menu-section translation. When there is none, and always in
-            // write mode, the text becomes the item's Name.
+            // Named items get the Menu-section translation, keyed by the item's Name. Write mode
+            // records the item's text as that translation; an item without one keeps its text.
             if (item.Name != "")
             {
-                item.Text = TranslateText(item.Name, "Menu");
-                
+                string text = _writeMode ? WriteText(item.Name, "Menu", item.Text) : ReadText(item.Name, "Menu");
+                if (text != item.Name)
+                {
+                    item.Text = text;
+                }
             }
 
             ToolStripMenuItem menuItem = item as ToolStripMenuItem;
@@ -460,8 +467,8 @@ namespace MELDEVO.Language
 			}
 
 			// Also reached when the parent's own element was never written, e.g. below an unnamed
-			// container higher up.
-			if( parent == null )
+			// container higher up. An unnamed control has no element name and is not recorded.
+			if( parent == null || control.Name == "" )
 			{
 				return;
 			}
@@ -554,7 +561,8 @@ namespace MELDEVO.Language
 
 			if( element == null )
 			{
-				CreateElement( ref element, name );
+				// A new element, not one of that name elsewhere in the form, e.g. another list's h0.
+				element					= _doc.CreateElement( name );
 			}
 
 			// Whitespace-only text still creates the element but leaves out Text, so reading later
@@ -686,19 +694,21 @@ namespace MELDEVO.Language
 
             if (element != null)
             {
-                // Same clearing rule as in FillListControl.
+                // Same clearing rule as in FillListControl; the Text attribute holds the control's
+                // text, which ReadControlsOfForm sets, and is not an item.
+                int textAttr = element.HasAttribute("Text") ? 1 : 0;
                 if (element.GetAttributeNode("ToolTip") != null)
                 {
                     // to avoid adding again the old values,
                     // if the list is not empty, remove attribute
-                    if (element.Attributes.Count > 1)
+                    if (element.Attributes.Count > 1 + textAttr)
                     {
                         col.Clear();
                     }
                 }
                 else
                 {
-                    if (element.Attributes.Count > 0)
+                    if (element.Attributes.Count > textAttr)
                     {
                         col.Clear();
                     }
@@ -707,7 +717,7 @@ namespace MELDEVO.Language
                 // one ListItem = one Attribute
                 foreach (XmlAttribute attr in element.Attributes)
                 {
-                    if (attr.Name != "ToolTip")
+                    if (attr.Name != "ToolTip" && attr.Name != "Text")
                     {
                         col.Add(attr.Value);
                     }
@@ -833,10 +843,10 @@ namespace MELDEVO.Language
 			else
 			{
 				XmlAttribute translation	= element.GetAttributeNode( "translation" );
-				XmlAttribute captionAttr	= element.GetAttributeNode( "translatedCaption" );
 			
 				translation.Value			= reference;
-				captionAttr.Value			= caption;
+				// An entry first recorded without a caption gets the attribute here.
+				element.SetAttribute( "translatedCaption", caption );
 			}
 		}
 
@@ -894,11 +904,11 @@ namespace MELDEVO.Language
 
 
 		/// <summary>
-		/// Gets the message node for a given reference.
+		/// Gets the message node, or the node in the given section, for a given reference.
 		/// </summary>
-		private static XmlNode GetMessageNode( string searchText )
+		private static XmlNode GetMessageNode( string searchText, string section = "Messages" )
 		{
-			XmlElement messageTree			= (XmlElement) GetElement( _currentProject, "Messages" );
+			XmlElement messageTree			= (XmlElement) GetElement( _currentProject, section );
 
 			if( messageTree != null )
 			{
@@ -935,9 +945,10 @@ namespace MELDEVO.Language
 		}
 
 		/// <summary>
-		/// Writes a given string for a given section.
+		/// Writes a given string for a given section, with text as its translation where given
+		/// (a menu item's text for its name).
 		/// </summary>
-		public static string WriteText( string reference, string section )
+		public static string WriteText( string reference, string section, string text = null )
 		{
 			XmlElement mainElement			= (XmlElement) GetElement( _currentProject, section );
 			
@@ -949,7 +960,7 @@ namespace MELDEVO.Language
 			}
 
 			// holt das Dokumentenelement
-			XmlElement element				= (XmlElement) GetMessageNode( reference );
+			XmlElement element				= (XmlElement) GetMessageNode( reference, section );
 
 			if( element == null )
 			{
@@ -957,14 +968,14 @@ namespace MELDEVO.Language
 				if( test == true )
 				{
 					element.SetAttribute( "reference", reference );
-					element.SetAttribute( "translation", reference );
+					element.SetAttribute( "translation", text ?? reference );
 					mainElement.AppendChild( element );
 				}
 			}
 			else
 			{
 				XmlAttribute translation	= element.GetAttributeNode( "translation" );				
-				translation.Value			= reference;
+				translation.Value			= text ?? reference;
 			}	
 		
 			return reference;

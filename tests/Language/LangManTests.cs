@@ -20,6 +20,7 @@ namespace MELDEVO.Tests.Language
 			"    </groupBoxOptions>\n" +
 			"    <listViewModules><h0 Text=\"Modul\" /><h1 Text=\"Adresse\" /></listViewModules>\n" +
 			"    <treeModules Attribute=\"Eigenschaft\" Value=\"Wert\" />\n" +
+			"    <upDownMode Item0=\"Aus\" Item1=\"Ein\" Text=\"Ein\" />\n" +
 			"  </FormTest>\n" +
 			"  <Menu>\n" +
 			"    <txt reference=\"menuItemFile\" translation=\"&amp;Datei\" />\n" +
@@ -51,7 +52,9 @@ namespace MELDEVO.Tests.Language
 			Directory.Delete(_dir, true);
 		}
 
-		// A form as the programs build it: controls in a container, a list view, a menu and a tree.
+		// A form as the programs build it: controls in a container, a list view, a menu and a tree;
+		// a second list view and a menu item that the file does not name, an up-down, an unnamed combo
+		// box and list view.
 		private static Form CreateForm()
 		{
 			Form form = new Form();
@@ -71,6 +74,18 @@ namespace MELDEVO.Tests.Language
 			list.Name = "listViewModules";
 			list.Columns.Add("Module");
 			list.Columns.Add("Address");
+			ListView other = new ListView();
+			other.Name = "listViewOther";
+			other.Columns.Add("Other");
+			DomainUpDown upDown = new DomainUpDown();
+			upDown.Name = "upDownMode";
+			upDown.Items.Add("Off");
+			upDown.Items.Add("On");
+			upDown.Text = "On";
+			ComboBox unnamed = new ComboBox();
+			unnamed.Items.Add("item");
+			ListView unnamedList = new ListView();
+			unnamedList.Columns.Add("Column");
 			TreeViewAdv tree = new TreeViewAdv();
 			tree.Name = "treeModules";
 			foreach (string name in new[] { "Attribute", "Value" })
@@ -88,7 +103,10 @@ namespace MELDEVO.Tests.Language
 			exit.Name = "menuItemExit";
 			file.DropDownItems.Add(exit);
 			menu.Items.Add(file);
-			form.Controls.AddRange(new Control[] { label, group, list, tree, menu });
+			ToolStripMenuItem help = new ToolStripMenuItem("Help");
+			help.Name = "menuItemHelp";
+			menu.Items.Add(help);
+			form.Controls.AddRange(new Control[] { label, group, list, tree, menu, other, upDown, unnamed, unnamedList });
 			return form;
 		}
 
@@ -117,6 +135,11 @@ namespace MELDEVO.Tests.Language
 				ToolStripMenuItem file = (ToolStripMenuItem)((MenuStrip)Find(form, "menuStrip")).Items[0];
 				Assert.Equal("&Datei", file.Text);
 				Assert.Equal("Beenden", file.DropDownItems[0].Text);
+				Assert.Equal("Help", ((MenuStrip)Find(form, "menuStrip")).Items[1].Text);
+				Assert.Equal("Other", ((ListView)Find(form, "listViewOther")).Columns[0].Text);
+				DomainUpDown upDown = (DomainUpDown)Find(form, "upDownMode");
+				Assert.Equal(2, upDown.Items.Count);
+				Assert.Equal("Ein", upDown.Text);
 			}
 		}
 
@@ -143,6 +166,8 @@ namespace MELDEVO.Tests.Language
 			{
 				LangMan.TranslateForm(form);
 				Assert.Equal("Yes", LangMan.TranslateText("Yes", "Text"));
+				LangMan.WriteMessageText("Scan failed");
+				LangMan.WriteMessageText("Scan failed", "Error");
 				LangMan.SaveLanguageFile(recorded);
 			}
 
@@ -150,10 +175,13 @@ namespace MELDEVO.Tests.Language
 			doc.Load(recorded);
 			Assert.Equal("Test form", doc.SelectSingleNode("/TestProject/FormTest/@Text").Value);
 			Assert.Equal("Active", doc.SelectSingleNode("/TestProject/FormTest/groupBoxOptions/checkBoxActive/@Text").Value);
+			Assert.Equal("Module", doc.SelectSingleNode("/TestProject/FormTest/listViewModules/h0/@Text").Value);
 			Assert.Equal("Address", doc.SelectSingleNode("/TestProject/FormTest/listViewModules/h1/@Text").Value);
+			Assert.Equal("Other", doc.SelectSingleNode("/TestProject/FormTest/listViewOther/h0/@Text").Value);
 			Assert.Equal("Value text", doc.SelectSingleNode("/TestProject/FormTest/treeModules/@Value").Value);
 			Assert.Equal("Yes", doc.SelectSingleNode("/TestProject/Text/txt[@reference='Yes']/@translation").Value);
-			Assert.NotNull(doc.SelectSingleNode("/TestProject/Menu/txt[@reference='menuItemExit']"));
+			Assert.Equal("Exit", doc.SelectSingleNode("/TestProject/Menu/txt[@reference='menuItemExit']/@translation").Value);
+			Assert.Equal("Error", doc.SelectSingleNode("/TestProject/Messages/msg[@reference='Scan failed']/@translatedCaption").Value);
 
 			LangMan.WriteMode = false;
 			LangMan.LoadLanguageFileByFilename(recorded);
