@@ -182,8 +182,7 @@ namespace MELDEVO.Controls.IpAddress
             // does "256".
             if (!byte.TryParse(p_mskTextBox.Text, out num))
             {
-                // All four fields share one error marker on the backing text box, so a passing
-                // field clears a marker that another field set.
+                // All four fields share one error marker on the backing text box.
                 errorProvider1.SetError(_textBoxIP, "Min value: 0, Max value: 255");
                 // A failed check only ever sets this to true. This class never sets it back to
                 // false.
@@ -192,7 +191,12 @@ namespace MELDEVO.Controls.IpAddress
             }
             else
             {
-                errorProvider1.SetError(_textBoxIP, "");
+                // A passing field clears the shared marker only when no other field fails.
+                if (byte.TryParse(_maskedTextBoxIP1.Text, out num) && byte.TryParse(_maskedTextBoxIP2.Text, out num)
+                    && byte.TryParse(_maskedTextBoxIP3.Text, out num) && byte.TryParse(_maskedTextBoxIP4.Text, out num))
+                {
+                    errorProvider1.SetError(_textBoxIP, "");
+                }
                 return true;
             }
         }
