@@ -237,10 +237,12 @@ namespace MELDEVO
                         Storage.Instance.Write("Nic_MacAddress", _currentNIC.MacAddressString);
                     }
                 }
+                dlgNetworkAdapter.Dispose();
                 return true;
             }
             else
             {
+                dlgNetworkAdapter.Dispose();
                 return false;
             }
         }
@@ -306,6 +308,7 @@ namespace MELDEVO
         {
             DlgConfigAll dlgConfigAll = new DlgConfigAll(_currentNIC, _moduleData);
             dlgConfigAll.ShowDialog();
+            dlgConfigAll.Dispose();
             // The result comes from the dialog's own leave status, not from its DialogResult.
             return (dlgConfigAll.FormLeaveStatus == "Ok");
         }
@@ -316,8 +319,8 @@ namespace MELDEVO
         /// </summary>
         bool _dlgScanModules_ConfigOne(int index)
         { 
-            DlgConfigOne dlgConfigOne = new DlgConfigOne(_listModuleInfos[index].MacAddress, _currentNIC, _moduleData);
-            return (dlgConfigOne.ShowDialog() == System.Windows.Forms.DialogResult.OK);
+            using (DlgConfigOne dlgConfigOne = new DlgConfigOne(_listModuleInfos[index].MacAddress, _currentNIC, _moduleData))
+                return (dlgConfigOne.ShowDialog() == System.Windows.Forms.DialogResult.OK);
         }
 
         /// <summary>
@@ -326,6 +329,11 @@ namespace MELDEVO
         /// </summary>
         void _dlgScanModules_CloseScanDlg()
         {
+            // Before the first scan there is no list yet, and the stored one stays.
+            if (_listModuleInfos == null)
+            {
+                return;
+            }
             List<string> modules = new List<string>();
             foreach (ModuleInfo mi in _listModuleInfos)
             {
@@ -533,19 +541,19 @@ namespace MELDEVO
 
         /// <summary>
         /// An in-place quicksort by ordinal-culture string compare, between p_left and p_right
-        /// inclusive. The pivot is picked by index, and its slot can move during swaps.
+        /// inclusive. The pivot value is read from the middle slot before any swap.
         /// </summary>
         public static void SortIPAddresses(ref List<string> listIPAddresses, int p_left, int p_right)
         {
-            int i, j, x;
-            string y;
+            int i, j;
+            string x, y;
             i = p_left;
             j = p_right;
-            x = (i + j) / 2;
+            x = listIPAddresses[(i + j) / 2];
             do
             {
-                while (listIPAddresses[i].CompareTo(listIPAddresses[x]) < 0) i++;
-                while (listIPAddresses[j].CompareTo(listIPAddresses[x]) > 0) j--;
+                while (listIPAddresses[i].CompareTo(x) < 0) i++;
+                while (listIPAddresses[j].CompareTo(x) > 0) j--;
                 if (i <= j)
                 {
                     y = listIPAddresses[i];
@@ -586,15 +594,16 @@ namespace MELDEVO
         /// </summary>
         private void QuickSort(ref List<ModuleInfo> p_moduleInfo, int p_left, int p_right)
         {
-            int i, j, x;
+            int i, j;
+            string x;
             ModuleInfo y;
             i = p_left;
             j = p_right;
-            x = (i + j) / 2;
+            x = p_moduleInfo[(i + j) / 2].IpAddress;
             do
             {
-                while (p_moduleInfo[i].IpAddress.CompareTo(p_moduleInfo[x].IpAddress) < 0) i++;
-                while (p_moduleInfo[j].IpAddress.CompareTo(p_moduleInfo[x].IpAddress) > 0) j--;
+                while (p_moduleInfo[i].IpAddress.CompareTo(x) < 0) i++;
+                while (p_moduleInfo[j].IpAddress.CompareTo(x) > 0) j--;
                 if (i <= j)
                 {
                     y = p_moduleInfo[i];

@@ -4,9 +4,13 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using MELDEVO001::MELDEVO;
+using MELDEVO001::MELDEVO.Dialogs;
 using MELDEVO.Controls.IpAddress;
+using MELDEVO.Network;
+using MELDEVO.Network.UDP.ServiceMessages;
 using MELDEVO.Persistence;
 using Xunit;
 
@@ -165,6 +169,84 @@ namespace MELDEVO.Tests.Core
 				Assert.True(CoreForm.WaitFor(() => Dlg.Open("DlgConfigAll") == null && Idle(scan) && Ip(scan, "Module1") == "192.0.2.41", 15000));
 				Assert.Equal(new[] { "192.0.2.41", "192.0.2.42" }, Rows(scan).Select(r => r.SubItems[1].Text).OrderBy(ip => ip).ToArray());
 			}
+		}
+
+		[Fact]
+		public void ConfigAllWithMoreModulesThanAddressesEndsItsProgress()
+		{
+			// a /30 network's range is too small for four modules: the run stops before it sends anything
+			var nic = new NicInfo("veth-pc", new byte[] { 2, 0, 0, 0, 0, 0x10 }, new byte[] { 192, 0, 2, 10 }, new byte[] { 255, 255, 255, 252 }, new List<byte[]>());
+			var modules = new Dictionary<string, MessageData>();
+			for (int i = 1; i <= 4; i++)
+				modules.Add("02:00:00:00:01:0" + i, new MessageData());
+			Form all = _app.Ui(() => { var dlg = new DlgConfigAll(nic, modules); dlg.Show(); return (Form)dlg; });
+			Dlg.Do(all, () => Dlg.Field<RadioButton>(all, "_radioButtonStaticIpAuto").Checked = true);
+
+			Dlg.Click(all, "_buttonOk");
+			Assert.Equal("Failed to generate IP address range!", Dlg.Answer(DialogResult.OK));
+			Form progress = Dlg.WaitFor("DlgAutoIpConfig");
+			Button close = Dlg.Field<Button>(progress, "_buttonClose");
+			Assert.True(CoreForm.WaitFor(() => (bool)progress.Invoke((Func<bool>)(() => close.Enabled)), 5000), "progress did not finish");
+			Dlg.Click(progress, "_buttonClose");
+			Assert.True(CoreForm.WaitFor(() => Dlg.Open("DlgConfigAll") == null, 5000));
+		}
+
+		[Fact]
+		public void ConfigOneBackToDhcpShowsTheModulesAddressAgain()
+		{
+			using (new StandIn(true, "modules", "-count=1"))
+			{
+				Form scan = OpenScan(1);
+				ListView list = Dlg.Field<ListView>(scan, "_listViewModules");
+				Dlg.Do(scan, () => list.Items[0].Selected = true);
+				Press(scan, "_buttonConfigOne_Click");
+
+				Form one = Dlg.WaitFor("DlgConfigOne");
+				UsrCtrlIpAddress address = Dlg.Field<UsrCtrlIpAddress>(one, "_usrCtrlIpAddressSet");
+				string shown = (string)one.Invoke((Func<string>)(() =>
+				{
+					Dlg.Field<RadioButton>(one, "_radioButtonStaticIpManual").Checked = true;
+					address.IpAddress = "192.0.2.50";
+					Dlg.Field<RadioButton>(one, "_radioButtonDHCPSetManual").Checked = true;
+					return address.IpAddress;
+				}));
+				Assert.Equal("192.0.2.21", shown);
+				Dlg.Click(one, "_buttonCancel");
+			}
+		}
+
+		[Fact]
+		public void ScanStatusFlashesOnTheDialogsThread()
+		{
+			Form scan = OpenScan(-1);
+			Label status = Dlg.Field<Label>(scan, "_labelScanStatus");
+			int flashes = 0, elsewhere = 0;
+			Dlg.Do(scan, () => status.ForeColorChanged += (s, e) =>
+			{
+				Interlocked.Increment(ref flashes);
+				if (status.InvokeRequired)
+					Interlocked.Increment(ref elsewhere);
+			});
+			Press(scan, "_buttonScan_Click");
+			Assert.True(CoreForm.WaitFor(() => !Idle(scan), 5000));
+			Assert.True(CoreForm.WaitFor(() => Idle(scan), 15000));
+			Assert.True(flashes > 1, "flashes: " + flashes);
+			Assert.Equal(0, elsewhere);
+		}
+
+		[Fact]
+		public void ModulesAndAddressesAreSortedWhenTheMiddleOneMoves()
+		{
+			string[] ips = { "192.0.2.22", "192.0.2.23", "192.0.2.21", "192.0.2.20" };
+			List<string> sorted = ips.ToList();
+			ListModuleInfo.SortIPAddresses(ref sorted, 0, sorted.Count - 1);
+			Assert.Equal(ips.OrderBy(ip => ip, StringComparer.Ordinal), sorted);
+
+			var modules = new ListModuleInfo();
+			foreach (string ip in ips)
+				modules.Add(new ModuleInfo("02:00:00:00:01:" + ip.Substring(8), ip, "Module", "255.255.255.0", "3.4"));
+			modules.SortModules();
+			Assert.Equal(sorted, modules.Select(m => m.IpAddress));
 		}
 
 		[Fact]

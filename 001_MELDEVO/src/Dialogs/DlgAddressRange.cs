@@ -82,7 +82,7 @@ namespace MELDEVO.Dialogs
 			if (!UpdateConfigInformation())
 			{
 				// If both fields carry an error, the start field gets focus first. A shortfall of
-				// addresses sets neither field's error, so it returns without moving focus.
+				// addresses sets neither field's error and goes on to its message below.
 				if (String.IsNullOrEmpty(_errorProvider.GetError(_usrCtrlIpAddressStart)) == false)
 				{
 					_usrCtrlIpAddressStart.Focus();
@@ -91,8 +91,10 @@ namespace MELDEVO.Dialogs
 				if (String.IsNullOrEmpty(_errorProvider.GetError(_usrCtrlIpAddressEnd)) == false)
 				{
 					_usrCtrlIpAddressEnd.Focus();
+					return;
 				}
-				return;
+				if (String.IsNullOrEmpty(_errorProvider.GetError(_labelNumberIPs)))
+					return;
 			}
 			if (String.IsNullOrEmpty(_errorProvider.GetError(_labelNumberIPs)) == false)
 			{
@@ -130,9 +132,9 @@ namespace MELDEVO.Dialogs
 
 		private void DlgAddressRange_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			// The flag also blocks the title-bar close after a failed OK until Cancel or a
-			// successful OK clears it.
-			if (this._prohibitClosing)
+			// The flag blocks a close after a failed OK, but not the user's own close (title bar,
+			// Alt+F4).
+			if (this._prohibitClosing && e.CloseReason != CloseReason.UserClosing)
 			{
 				e.Cancel = true;
 				return;

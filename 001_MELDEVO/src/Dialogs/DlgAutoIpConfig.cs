@@ -104,10 +104,12 @@ namespace MELDEVO.Dialogs
                 _listViewModulesIPConfig.Items[_listViewModulesIPConfig.Items.Count - 1].SubItems.Add(_labelModuleName.Text);
                 Font boldFont = new Font(_listViewModulesIPConfig.Font.Name,
                                         _listViewModulesIPConfig.Font.Size,
-                                        _listViewModulesIPConfig.Font.Style);
+                                        _listViewModulesIPConfig.Font.Style | FontStyle.Bold);
                 Color statusColor = (p_status ? Color.Green : Color.Red);
                 string status = (p_status ? LangMan.TranslateText("Ok", "Text") :
                                             LangMan.TranslateText("Failed", "Text"));
+                // Without this the row's own style paints the status cell too.
+                _listViewModulesIPConfig.Items[_listViewModulesIPConfig.Items.Count - 1].UseItemStyleForSubItems = false;
                 _listViewModulesIPConfig.Items[_listViewModulesIPConfig.Items.Count - 1].SubItems.Add(status, statusColor, Color.White, boldFont);
                 // Resetting to the placeholder makes the guard above reject a repeated finalize
                 // for the same module.

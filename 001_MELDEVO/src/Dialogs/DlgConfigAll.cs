@@ -253,6 +253,7 @@ namespace MELDEVO.Dialogs
                 {
                     // not enough ip addresses
                     MELDEVO.Language.MsgBox.Show("Failed to generate IP address range!");
+                    _formAutoIpConfig.SetConfigFinished();
                     return;
                 }
             }

@@ -107,6 +107,7 @@ namespace MELDEVO.Dialogs {
                 _labelSubnetMaskCaption.Visible = true;
                 _labelSubnetMask.Text = _moduleData[_currentMacAddress].SubnetMaskString;
                 _labelIpAddress.Text = _moduleData[_currentMacAddress].IpAddressString;
+                _currentIpAddress = _labelIpAddress.Text;
                 // Must stay after the radio buttons are set, or the handler would overwrite it.
                 _usrCtrlIpAddressSet.IpAddress = _labelIpAddress.Text;
                 _usrCtrlSubnetMask.IpAddressAsByteArray = _currentNIC.SubnetMask;
@@ -131,9 +132,9 @@ namespace MELDEVO.Dialogs {
         }
 
         private void DlgConfigOne_FormClosing(object sender, FormClosingEventArgs e) {
-            // Cancels a close after a refused OK. LangMan.Detach runs only
-            // when the form really closes, pairing with Attach in Load.
-            if (_prohibitClosing) {
+            // Cancels a close after a refused OK, but not the user's own close (title bar, Alt+F4).
+            // LangMan.Detach runs only when the form really closes, pairing with Attach in Load.
+            if (_prohibitClosing && e.CloseReason != CloseReason.UserClosing) {
                 e.Cancel = true;
             } else {
                 LangMan.Detach(this);

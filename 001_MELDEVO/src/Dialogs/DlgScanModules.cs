@@ -89,9 +89,10 @@ namespace MELDEVO.Dialogs
         {
             InitializeComponent();
 
-            // Fires every 200 ms. It stays disabled until UpdateTextFlashing enables it for a
-            // scan.
+            // Fires every 200 ms, on this form's thread. It stays disabled until UpdateTextFlashing
+            // enables it for a scan.
             m_flashingTimer = new System.Timers.Timer(200);
+            m_flashingTimer.SynchronizingObject = this;
             m_flashingTimer.Elapsed += new ElapsedEventHandler(_timer_Elapsed);
 
             // Sets the field directly instead of the property, so no Invoke or control update
@@ -135,6 +136,7 @@ namespace MELDEVO.Dialogs
             {
                 DlgScanReport dlgScanReport = new DlgScanReport(listModuleInfos.ModulesWithInvalidIPAddress);
                 dlgScanReport.ShowDialog();
+                dlgScanReport.Dispose();
             }
         }
 
@@ -411,10 +413,12 @@ namespace MELDEVO.Dialogs
 
             if (dlgResult != DialogResult.OK)
             {
+                dlgAdditionalIPAddress.Dispose();
                 return;
             }
 
             int newIPIndex = AddExtIPAddress(dlgAdditionalIPAddress.IPAddress);
+            dlgAdditionalIPAddress.Dispose();
 
             DisplayExtIPAddresses();
 

@@ -60,10 +60,10 @@ namespace MELDEVO.Dialogs
             if (res == DialogResult.OK)
             {
                 StreamWriter wr = new StreamWriter(_saveFileDialog.FileName);
-                wr.WriteLine("MAC address;Device name;IP address;Subnet;Port" + "\r\n");
+                wr.WriteLine("MAC address;Device name;IP address;Subnet");
                 foreach (string s in _csvData)
                 {
-                    wr.WriteLine(s + "\r\n");
+                    wr.WriteLine(s);
                 }
                 wr.Close();
             }
