@@ -72,7 +72,7 @@ namespace MELDEVO.Network.UDP.ServiceMessages
          // The header is checked first, including against expectedSender when given; on a bad
          // header errorSM comes from that check.
          IServiceMessageHeader iServiceMessageHeader = ServiceMessageHeader.CreateHeaderFromReceivedBytes(bytes, expectedSender, out errorSM);
-         if (!iServiceMessageHeader.IsValid)
+         if (errorSM != eErrorSM.errorSM_OK)
             return null;
 
          ServiceMessage serviceMessage = null;
