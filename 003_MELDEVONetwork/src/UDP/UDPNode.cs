@@ -22,6 +22,7 @@ namespace MELDEVO.Network.UDP
         private UdpClient m_UdpClient;
         private AutoResetEvent m_ReceiveEvent;
         private Byte[] m_BytesReceived;
+        private Thread m_ReceiveThread;
 
         internal UDPNode(Byte[] p_senderIPAddress)
         {
@@ -54,9 +55,8 @@ namespace MELDEVO.Network.UDP
 
                 do
                 {
-                    // Each wait uses the full timeout rather than the time left, so the loop can
-                    // run up to one timeout past the deadline.
-                    if (Receive(out answer, p_timeoutMilliseconds))
+                    // Each wait uses the time left, so the loop ends at the deadline.
+                    if (Receive(out answer, timeMilliSeconds))
                     {
                         p_response.Add(answer);
 
@@ -129,13 +129,17 @@ namespace MELDEVO.Network.UDP
         }
 
         /// <summary>
-        /// Receives on a worker thread so the wait can be bounded. The thread is aborted after the
-        /// wait, whether or not data arrived.
+        /// Receives on a worker thread so the wait can be bounded. A worker still waiting after a
+        /// timeout is kept for the next call, so no second one reads the socket.
         /// </summary>
         private bool Receive(out Byte[] p_response, int p_timeToWait)
         {
-            Thread l_receiveThread = new Thread(PerformMessageReceive);
-            l_receiveThread.Start();
+            if (m_ReceiveThread == null)
+            {
+                m_ReceiveThread = new Thread(PerformMessageReceive);
+                m_ReceiveThread.IsBackground = true;
+                m_ReceiveThread.Start();
+            }
 
             // The AutoResetEvent resets on release, so each call needs a fresh Set from the
             // worker.
@@ -146,14 +150,15 @@ namespace MELDEVO.Network.UDP
             else
                 p_response = null;
 
-            l_receiveThread.Abort();
+            if (result)
+                m_ReceiveThread = null;
 
-            return result;
+            return p_response != null;
         }
 
         /// <summary>
-        /// Sets the event even after an error, so a failed receive wakes the waiter early with the
-        /// previous m_BytesReceived.
+        /// Sets the event even after an error, so a failed receive wakes the waiter early with no
+        /// data.
         /// </summary>
         private void PerformMessageReceive()
         {
@@ -163,7 +168,7 @@ namespace MELDEVO.Network.UDP
             }
             catch (Exception exception)
             {
-                // Rethrows the abort so the thread ends when Receive aborts it.
+                // Rethrows an abort, so the thread ends.
                 if (exception is System.Threading.ThreadAbortException)
                     throw exception;
 
@@ -174,6 +179,7 @@ namespace MELDEVO.Network.UDP
                 }
 
                 System.Diagnostics.Trace.Write("Exception in PerformMessageReceive :" + exception.Message + "\r\n");
+                m_BytesReceived = null;
             }
 
             m_ReceiveEvent.Set();
