@@ -70,7 +70,6 @@ namespace MELDEVO.Network
             //Für jedes Byte in der Subnetzmaske die dazugehörige Berechnung machen, siehe unten
             #region Berechnung
             int index = 0;
-            bool FirstValue1Read = true;
             byte val;
             foreach (byte mask in SubnetMask)
             {
@@ -78,20 +77,18 @@ namespace MELDEVO.Network
                switch (val)
                {
                   case 0:
-                     if (FirstValue1Read)
-                     {
-                        minIP[index] = 1;
-                        FirstValue1Read = false;
-                     }
-                     else
+                     if (index < 3)
                         minIP[index] = 0;
+                     else
+                        minIP[index] = 1;
                      break;
                   case 255:
                      minIP[index] = IpAddress[index];
                      break;
                   default:
-                     // Example: address byte 37 with mask 240 gives (37 & 240) + 1 = 33.
-                     minIP[index] = (byte)((IpAddress[index] & SubnetMask[index]) + 1);
+                     // Network part, in the last byte plus one. Example: address byte 37 with mask
+                     // 240 gives (37 & 240) + 1 = 33.
+                     minIP[index] = (byte)((IpAddress[index] & SubnetMask[index]) + (index < 3 ? 0 : 1));
                      break;
                }
                index++;
@@ -141,8 +138,9 @@ namespace MELDEVO.Network
                      maxIP[index] = IpAddress[index];
                      break;
                   default:
-                     // Network part plus host range. Example: 37 with mask 240 gives 32 + 15 = 47.
-                     maxIP[index] = (byte)((IpAddress[index] & SubnetMask[index]) + (255 - SubnetMask[index]));
+                     // Network part plus host range, in the last byte less one for the broadcast
+                     // address. Example: 37 with mask 240 gives 32 + 15 - 1 = 46.
+                     maxIP[index] = (byte)((IpAddress[index] & SubnetMask[index]) + (255 - SubnetMask[index]) - (index < 3 ? 0 : 1));
                      break;
                }
                index++;
@@ -233,9 +231,9 @@ namespace MELDEVO.Network
       {
          get
          {
-            // Clone keeps MaxIPAddress from being changed when the last byte is set to 255.
+            // Clone keeps MaxIPAddress from being changed when the last byte gets all host bits set.
             byte[] broadcast = (byte[])MaxIPAddress.Clone();
-            broadcast[3] = 255;
+            broadcast[3] = (byte)(IpAddress[3] | (255 - SubnetMask[3]));
             return broadcast;
          }
       }
@@ -380,7 +378,7 @@ namespace MELDEVO.Network
          if (ipStart.Length != 4 || ipEnd.Length != 4)
             return 0;
 
-         byte[] ipRange = new byte[4];
+         int[] ipRange = new int[4];
 
          //Für jedes Byte in der Subnetzmaske die dazugehörige Berechnung machen
          //Beispiele:
@@ -396,9 +394,9 @@ namespace MELDEVO.Network
             }
             else
             {
-               // The result is cast to byte, so a full byte range (0..255, 256 values) wraps to 0
-               // and the product becomes 0; an end below the start also wraps.
-               ipRange[index] = (byte)(ipEnd[index] - ipStart[index] + 1);
+               // A full byte range (0..255) counts 256 values; an end byte below the start byte
+               // counts zero or less.
+               ipRange[index] = ipEnd[index] - ipStart[index] + 1;
             }
             index++;
          }

@@ -60,6 +60,12 @@ namespace MELDEVO.Tests.Libraries
 			bytes[31] = 0x80;
 			Assert.Null(ServiceMessage.CreateMessageFromReceivedBytes(bytes, out error));
 			Assert.Equal(eErrorSM.errorSM_ResultCode_Error, error);
+
+			// A datagram shorter than the header, and a reply from another module than the one asked
+			Assert.Null(ServiceMessage.CreateMessageFromReceivedBytes(new byte[10], out error));
+			Assert.Equal(eErrorSM.errorSM_Not_MELDEVO, error);
+			Assert.Null(ServiceMessage.CreateMessageFromReceivedBytes(Reply(new ServiceMessageWrite(Pc, Module, null)), out error, Module));
+			Assert.Equal(eErrorSM.errorSM_Wrong_Sender, error);
 		}
 
 		[Fact]
@@ -112,8 +118,9 @@ namespace MELDEVO.Tests.Libraries
 		{
 			var nic = new NicInfo("veth", Pc, new byte[] { 192, 0, 2, 37 }, new byte[] { 255, 255, 255, 240 }, new List<byte[]>());
 			Assert.Equal("192.0.2.33", nic.MinIPAddressString);
-			Assert.Equal("192.0.2.47", nic.MaxIPAddressString);
-			Assert.False(nic.IPAddressIsReachable(new byte[] { 192, 0, 2, 48 }));
+			Assert.Equal("192.0.2.46", nic.MaxIPAddressString);
+			Assert.Equal(new byte[] { 192, 0, 2, 47 }, nic.BroadcastAddress);
+			Assert.False(nic.IPAddressIsReachable(new byte[] { 192, 0, 2, 47 }));
 
 			bool startWrong, endWrong;
 			Assert.Equal(5, nic.GetNumberIpsInAddressSpace(new byte[] { 192, 0, 2, 40 }, new byte[] { 192, 0, 2, 44 }, out startWrong, out endWrong));
@@ -121,8 +128,16 @@ namespace MELDEVO.Tests.Libraries
 			Assert.True(endWrong);
 
 			nic.ExpandStartAndEndAddressRange();
-			Assert.Equal(15, nic.GenerateIpAddressRange());
+			Assert.Equal(14, nic.GenerateIpAddressRange());
 			Assert.Equal("192.0.2.35", nic.GetIpAddressStringInRange(2));
+
+			// /22 and /16: the first hosts are x.x.4.1 and x.x.0.1, a third byte of 0..255 counts 256 values
+			nic = new NicInfo("veth", Pc, new byte[] { 10, 1, 6, 9 }, new byte[] { 255, 255, 252, 0 }, new List<byte[]>());
+			Assert.Equal("10.1.4.1", nic.MinIPAddressString);
+			Assert.Equal(4 * 254, nic.NumberIPs);
+			nic = new NicInfo("veth", Pc, new byte[] { 172, 16, 5, 9 }, new byte[] { 255, 255, 0, 0 }, new List<byte[]>());
+			Assert.Equal("172.16.0.1", nic.MinIPAddressString);
+			Assert.Equal(256 * 254, nic.NumberIPs);
 		}
 	}
 }
