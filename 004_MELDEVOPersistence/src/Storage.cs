@@ -322,9 +322,8 @@ namespace MELDEVO.Persistence
                     Stream stream = GetStream(FileMode.Open);
                     if (stream != null)
                     {
-                        var reader = new StreamReader(stream);
-                        _xml.Load(reader);
-                        reader.Close();
+                        using (var reader = new StreamReader(stream))
+                            _xml.Load(reader);
                     }
                     else
                     {
@@ -335,7 +334,12 @@ namespace MELDEVO.Persistence
                     _xmlOriginal.LoadXml(_xml.OuterXml);
                 }
             }
-            catch{}
+            catch
+            {
+                // A damaged file: start from an empty root element, which the next save writes.
+                _xml.RemoveAll();
+                _xml.AppendChild(_xml.CreateElement("configuration"));
+            }
         }
 
         void WriteBackConfiguration()

@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
+using System.IO.IsolatedStorage;
+using System.Reflection;
 using System.Windows.Forms;
 using MELDEVO.Persistence;
 using Xunit;
@@ -29,6 +32,27 @@ namespace MELDEVO.Tests.Libraries
 			Storage.Instance.Persist();
 			// Back to the program's own storage, which the other tests' forms use.
 			Storage.Init(Application.ProductName, false);
+		}
+
+		[Fact]
+		public void ADamagedFileIsReplacedOnTheNextSave()
+		{
+			if (Storage.Instance != null)
+				Storage.Instance.Persist();
+			Storage.Init("StorageTests", true);
+			var store = (IsolatedStorageFile)typeof(Storage).GetField("_isoStore", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Storage.Instance);
+			Storage.Instance.Persist();
+			using (var writer = new StreamWriter(new IsolatedStorageFileStream("StorageTests.config", FileMode.Create, store)))
+				writer.Write("<configuration><DisplayMode>3</Disp");
+
+			Storage.Init("StorageTests", false);
+			Storage.Instance.Write(Storage.ACTIVE_LANGUAGE, "Deutsch");
+			Storage.Instance.Persist();
+			Storage.Init("StorageTests", false);
+			string language = Storage.Instance.Read(Storage.ACTIVE_LANGUAGE);
+			Storage.Instance.Persist();
+			Storage.Init(Application.ProductName, false);
+			Assert.Equal("Deutsch", language);
 		}
 	}
 }
