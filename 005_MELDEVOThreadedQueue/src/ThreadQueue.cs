@@ -51,6 +51,7 @@ namespace MELDEVO.ThreadedQueue {
 			_workerThread = new Thread(DoWork);
 			_workerThread.Name = threadName;
 			_workerThread.IsBackground = true;
+			_threadRunning = true;
 			_workerThread.Start();
 
 			return true;
@@ -65,7 +66,9 @@ namespace MELDEVO.ThreadedQueue {
 			// it has not.
 			_autoEventExit.WaitOne(1000, true);
 
-			_queueEvents.Clear();
+			lock( ((ICollection)_queueEvents).SyncRoot ) {
+				_queueEvents.Clear();
+			}
 
 			return true;
 		}
@@ -73,8 +76,7 @@ namespace MELDEVO.ThreadedQueue {
 		public bool QueueIsEmpty() { return (_queueEvents.Count == 0 && _performing == false); }
 
 		public bool EnqueueThreadObject( ThreadObject data ) {
-			// Gives a just-started worker a moment to set _threadRunning; the item is queued
-			// either way.
+			// Without a running worker, waits a moment; the item is queued either way.
 			if (!_threadRunning) {
 				Thread.Sleep(50);
 			}
