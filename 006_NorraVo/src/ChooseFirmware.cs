@@ -79,6 +79,7 @@ namespace NorraVo
 			{
 				FirmwareDirectoryInSettings = fd.SelectedPath;
 			}
+			fd.Dispose();
 		}
 		private void _dlgUpgradeFirmware_ChangeFirmwareDirectoryEvent()
 		{

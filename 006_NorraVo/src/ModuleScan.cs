@@ -19,6 +19,7 @@ namespace NorraVo
         private NicInfo _currentNIC;
         private Dictionary<string, MessageData> _moduleData;
         private ListModuleInfo _listModuleInfos;
+        private readonly SynchronizationContext _uiContext;
 
         public NicInfo CurrentNic
         {
@@ -42,6 +43,8 @@ namespace NorraVo
             MainVersionNumber = mainVersionNumber;
             NotAssignedString = LangMan.TranslateText("Not assigned", "Text");
             _moduleData = new Dictionary<string, MessageData>();
+            // The adapter dialog of a scan is shown on the thread that created this object.
+            _uiContext = SynchronizationContext.Current ?? new SynchronizationContext();
         }
 
         public bool Run()
@@ -196,8 +199,12 @@ namespace NorraVo
                 return true;
             }
 
-            // NICname is empty here, so the dialog opens with no preselection.
-            if (ChangeNIC(NICname))
+            // NICname is empty here, so the dialog opens with no preselection. The scan thread
+            // waits while the UI thread shows it.
+            var nicText = NICname;
+            var changed = false;
+            _uiContext.Send(state => changed = ChangeNIC(nicText), null);
+            if (changed)
             {
                 NICname = _currentNIC.Name;
                 return true;
@@ -232,9 +239,11 @@ namespace NorraVo
                     {
                         Storage.Instance.Write("Nic_MacAddress", _currentNIC.MacAddressString);
                     }
+                    dlg.Dispose();
                     return true;
                 }
             }
+            dlg.Dispose();
             return false;
 		}
     }

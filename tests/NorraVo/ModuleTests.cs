@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using System.Windows.Forms;
 using global::NorraVo;
+using global::NorraVo.Dialogs;
 using global::NorraVo.HexFile;
 using MELDEVO.Language;
 using MELDEVO.Network.UDP;
@@ -83,6 +85,60 @@ namespace MELDEVO.Tests.NorraVo
 				Assert.Equal(new[] { "Successfully upgraded", "Successfully upgraded" }, result.ConvertAll(m => m.Status));
 				Assert.Equal(new[] { "3.5_13.8.2014", "3.5_13.8.2014" }, Scan(moduleScan).ConvertAll(m => m.FirmwareVersion));
 			}
+		}
+
+		/// <summary>Send runs on the form's thread, as a UI thread's own context does.</summary>
+		private sealed class FormContext : SynchronizationContext
+		{
+			private readonly Form _form;
+			public FormContext(Form form) { _form = form; }
+			public override void Send(SendOrPostCallback d, object state) { _form.Invoke(d, state); }
+		}
+
+		[Fact]
+		public void AStoredAdapterThatIsGoneIsAskedForOnTheUIThread()
+		{
+			Storage.Instance.Write("Nic_MacAddress", "02:00:00:00:00:99");
+			Form form = null;
+			ModuleScan moduleScan = null;
+			var shown = new ManualResetEvent(false);
+			var ui = new Thread(() =>
+			{
+				form = new Form();
+				form.Shown += (s, e) =>
+				{
+					SynchronizationContext.SetSynchronizationContext(new FormContext(form));
+					moduleScan = new ModuleScan("");
+					shown.Set();
+				};
+				Application.Run(form);
+			});
+			ui.SetApartmentState(ApartmentState.STA);
+			ui.IsBackground = true;
+			ui.Start();
+			Assert.True(shown.WaitOne(30000));
+
+			var ready = new ManualResetEvent(false);
+			moduleScan.ScanReady += list => ready.Set();
+			moduleScan.Run();
+			Form dialog = null;
+			for (int waited = 0; dialog == null && waited < 10000; waited += 100)
+			{
+				Thread.Sleep(100);
+				dialog = (Form)form.Invoke(new Func<Form>(() =>
+				{
+					foreach (Form open in Application.OpenForms)
+						if (open is DlgNetworkAdapter && open.Visible)
+							return open;
+					return null;
+				}));
+			}
+			Assert.NotNull(dialog);
+			var dialogThread = (Thread)dialog.Invoke(new Func<Thread>(() => Thread.CurrentThread));
+			dialog.BeginInvoke(new Action(dialog.Close));
+			Assert.True(ready.WaitOne(10000));
+			form.Invoke(new Action(form.Close));
+			Assert.Same(ui, dialogThread);
 		}
 
 		[Fact]
