@@ -66,9 +66,10 @@ namespace ethFlash {
 		/// </summary>
 		internal System.Net.IPAddress MELDEVO600_address = System.Net.IPAddress.Parse(Properties.Settings.Default.DeviceAddress);
 		//
-		// MELDEVO600 response queue
+		// MELDEVO600 response queue, filled by the capture thread and emptied by the timer and
+		// the flasher thread
 		//
-		public Queue respQueue = new Queue();
+		public Queue respQueue = Queue.Synchronized(new Queue());
 
 
 		[DllImport("advapi32.dll", EntryPoint = "GetUserName")]
@@ -286,7 +287,7 @@ namespace ethFlash {
 				HexFile = OpenHex.FileName;
 				textBox1.Text = OpenHex.FileName;
 			} else {
-				HexFile = "";
+				HexFile = textBox1.Text;
 			}
 		}
 		//
@@ -407,6 +408,8 @@ namespace ethFlash {
 			if (!wpcap.Open(((Device)(devlist[cbAdapters.SelectedIndex])).Name, 65536, 1, 0)) {
 				Debug.WriteLine(wpcap.LastError);
 				rtb.AppendText(wpcap.LastError + "\n");
+				button8.Enabled = true;
+				return;
 			} else {
 				Debug.WriteLine("opened successfully: " + ((Device)(devlist[0])).Name);
 				rtb.AppendText("Opened successfully: " + ((Device)(devlist[cbAdapters.SelectedIndex])).Name + "\n");
@@ -564,7 +567,7 @@ namespace ethFlash {
 					udpClient1.Close();
 					flash_status = FLASH_UNKNOWN;
 					AddText("MELDEVO600 sucesfooly updated\n");
-					// This flag is set so any flasher loop still running exits on its next retry.
+					// This flag is set so any flasher loop still running exits after its current attempt.
 					thrCancle = 1;
 					//
 					//	Closing communications
@@ -583,8 +586,8 @@ namespace ethFlash {
 
 		private void button11_Click(object sender, EventArgs e) {
 			AddText("Process stopped at line:" + pregressLines.ToString() + "\n");
-			// Cancel reaches the flasher only through thrCancle; the thread checks it after a
-			// failed or non-OK attempt, not between successful lines.
+			// Cancel reaches the flasher only through thrCancle; the thread checks it after each
+			// attempt.
 			thrCancle = 1;
 			flash_status = FLASH_UNKNOWN;
 			if (wpcap == null) {

@@ -119,9 +119,9 @@ namespace ethFlash {
 									parent.AddText("Error: Wrong returned data");
 									break;
 							}
-							// Only status 0 ends the retry loop. A mismatch is reported but still
-							// accepted when the status is OK.
-							if (myBuf[Form1.ETH_HEADER_SIZE + Form1.IP_HEADER_SIZE + Form1.UDP_HEADER_SIZE] == 0) {
+							// Only status 0 ends the retry loop, unless a cancel is pending. A mismatch
+							// is reported but still accepted when the status is OK.
+							if (myBuf[Form1.ETH_HEADER_SIZE + Form1.IP_HEADER_SIZE + Form1.UDP_HEADER_SIZE] == 0 && parent.thrCancle == 0) {
 								break;
 							}
 						}

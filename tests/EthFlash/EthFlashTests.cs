@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -65,6 +66,22 @@ namespace MELDEVO.Tests.EthFlash
 				Form.Controls["textBox1"].Text = hexFile;
 				((Button)Form.Controls["button8"]).PerformClick();
 			}));
+		}
+
+		/// <summary>Types the hex file, then opens LoadFile's file dialog and cancels it.</summary>
+		public void CancelFileDialog(string hexFile)
+		{
+			var dialog = (FileDialog)typeof(Form1).GetField("OpenHex", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+			var dialogForm = (Form)typeof(CommonDialog).GetField("form", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+			var cancel = (Button)typeof(FileDialog).GetField("cancelButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+			Ui(new Action(() => Form.Controls["textBox1"].Text = hexFile));
+			Form.BeginInvoke(new Action(() => ((Button)Form.Controls["button4"]).PerformClick()));
+			for (int waited = 0; !(bool)Ui(new Func<bool>(() => dialogForm.Visible)); waited += 50)
+			{
+				Assert.True(waited < 10000, "file dialog did not open");
+				Thread.Sleep(50);
+			}
+			Ui(new Action(() => cancel.PerformClick()));
 		}
 
 		public void Cancel()
@@ -160,6 +177,40 @@ namespace MELDEVO.Tests.EthFlash
 				ui.Start(_file);
 				Assert.True(ui.WaitFor(Updated, 2, 15000), ui.Log);
 				Assert.Equal(Hex, Held(standIn));
+			}
+		}
+
+		[Fact]
+		public void Flash_FileDialogCancelledAfterTheFileWasTyped_FlashesTheTypedFile()
+		{
+			File.WriteAllLines(_file, Hex);
+			using (var standIn = new StandIn(false, "bootloader"))
+			using (var ui = new EthFlashForm())
+			{
+				ui.CancelFileDialog(_file);
+				ui.Start(_file);
+				Assert.True(ui.WaitFor(Updated, 1, 15000), ui.Log);
+				Assert.Equal(Hex, Held(standIn));
+			}
+		}
+
+		[Fact]
+		public void Flash_CancelWhileLinesAreAcknowledged_SendsNoFurtherLine()
+		{
+			File.WriteAllLines(_file, Enumerable.Repeat(Hex[1], 300));
+			using (var standIn = new StandIn(false, "bootloader"))
+			using (var ui = new EthFlashForm())
+			{
+				ui.Start(_file);
+				Assert.True(ui.WaitFor("Programming Flash", 1, 15000), ui.Log);
+				Thread.Sleep(700);
+				// The flag that Cancel sets; the capture stays open here, so every line is acknowledged.
+				ui.Form.thrCancle = 1;
+				Thread.Sleep(300);
+				int held = Held(standIn).Length;
+				Thread.Sleep(1000);
+				Assert.Equal(held, Held(standIn).Length);
+				Assert.True(held < 300, held.ToString());
 			}
 		}
 
