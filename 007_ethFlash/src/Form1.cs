@@ -399,6 +399,12 @@ namespace ethFlash {
 			// reopened mid-run.
 			button8.Enabled = false;
 
+			// The file is read after the device flash is erased, so a missing one stops here.
+			if (!File.Exists(HexFile)) {
+				rtb.AppendText("File not found: " + HexFile + "\n");
+				button8.Enabled = true;
+				return;
+			}
 			if (wpcap == null) {
 				wpcap = new dotnetWinpCap();
 			}

@@ -181,6 +181,19 @@ namespace MELDEVO.Tests.EthFlash
 		}
 
 		[Fact]
+		public void Flash_MissingFile_IsRefusedBeforeTheErase()
+		{
+			using (var standIn = new StandIn(false, "bootloader"))
+			using (var ui = new EthFlashForm())
+			{
+				ui.Start(_file + ".missing");
+				Assert.True(ui.WaitFor("File not found", 1, 5000), ui.Log);
+				Thread.Sleep(1000);
+				Assert.DoesNotContain("ERASE", standIn.Output);
+			}
+		}
+
+		[Fact]
 		public void Flash_FileDialogCancelledAfterTheFileWasTyped_FlashesTheTypedFile()
 		{
 			File.WriteAllLines(_file, Hex);
