@@ -121,10 +121,20 @@ namespace MELDEVO.Tests.Core
 				Press(scan, "_buttonConfigOne_Click");
 
 				Form one = Dlg.WaitFor("DlgConfigOne");
+				// back to DHCP after an address was typed shows the module's address again
+				UsrCtrlIpAddress address = Dlg.Field<UsrCtrlIpAddress>(one, "_usrCtrlIpAddressSet");
+				string shown = (string)one.Invoke((Func<string>)(() =>
+				{
+					Dlg.Field<RadioButton>(one, "_radioButtonStaticIpManual").Checked = true;
+					address.IpAddress = "192.0.2.50";
+					Dlg.Field<RadioButton>(one, "_radioButtonDHCPSetManual").Checked = true;
+					return address.IpAddress;
+				}));
+				Assert.Equal("192.0.2.21", shown);
 				Dlg.Do(one, () =>
 				{
 					Dlg.Field<RadioButton>(one, "_radioButtonStaticIpManual").Checked = true;
-					Dlg.Field<UsrCtrlIpAddress>(one, "_usrCtrlIpAddressSet").IpAddress = "192.0.3.31";
+					address.IpAddress = "192.0.3.31";
 				});
 				// an address outside the adapter's network is refused and the dialog stays open
 				Dlg.Click(one, "_buttonOk");
@@ -189,30 +199,6 @@ namespace MELDEVO.Tests.Core
 			Assert.True(CoreForm.WaitFor(() => (bool)progress.Invoke((Func<bool>)(() => close.Enabled)), 5000), "progress did not finish");
 			Dlg.Click(progress, "_buttonClose");
 			Assert.True(CoreForm.WaitFor(() => Dlg.Open("DlgConfigAll") == null, 5000));
-		}
-
-		[Fact]
-		public void ConfigOneBackToDhcpShowsTheModulesAddressAgain()
-		{
-			using (new StandIn(true, "modules", "-count=1"))
-			{
-				Form scan = OpenScan(1);
-				ListView list = Dlg.Field<ListView>(scan, "_listViewModules");
-				Dlg.Do(scan, () => list.Items[0].Selected = true);
-				Press(scan, "_buttonConfigOne_Click");
-
-				Form one = Dlg.WaitFor("DlgConfigOne");
-				UsrCtrlIpAddress address = Dlg.Field<UsrCtrlIpAddress>(one, "_usrCtrlIpAddressSet");
-				string shown = (string)one.Invoke((Func<string>)(() =>
-				{
-					Dlg.Field<RadioButton>(one, "_radioButtonStaticIpManual").Checked = true;
-					address.IpAddress = "192.0.2.50";
-					Dlg.Field<RadioButton>(one, "_radioButtonDHCPSetManual").Checked = true;
-					return address.IpAddress;
-				}));
-				Assert.Equal("192.0.2.21", shown);
-				Dlg.Click(one, "_buttonCancel");
-			}
 		}
 
 		[Fact]
