@@ -1,4 +1,4 @@
-// Stand-in for the MELDEVO600 boot loader (not the real firmware), for 007_ethFlash: UDP 1234 on the
+// Stand-in for the MELDEVO600 boot loader (not the real firmware), for ethFlash: UDP 1234 on the
 // address given (default 127.0.0.2). Request: byte0 opcode (0 ERASE, 1 WRITE, 3 UNLOCK, 4 LOCK),
 // byte1 length, then the payload. Every reply goes from port 1234 to the sender: the status byte
 // (0 OK, 1 WRONG_COMMAND, 2 FLASH_ERROR), then the request from byte1 on, the echo the flasher compares.

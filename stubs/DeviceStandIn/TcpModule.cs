@@ -1,4 +1,4 @@
-// Stand-in for the charge-amplifier module's TCP text protocol (not the real firmware), for 001_MELDEVO:
+// Stand-in for the charge-amplifier module's TCP text protocol (not the real firmware), for MELDEVO:
 // TCP port 23 on every address of the namespace it runs in. No banner; each request line ("cmd=?",
 // "cmd?", "cmd value", "cmd") gets one reply in one write: "ok,cmd=value" (or "notok,cmd" when the
 // value is refused). Every setting is kept as state in Settings (device format, as on the wire), so

@@ -1,5 +1,5 @@
 // Stand-in for the device (not the real firmware): one or more charge-amplifier modules on UDP 1200, for
-// 006_NorraVo and 001_MELDEVO. Run it inside the "device" namespace of stubs/netns.sh. The socket is bound to
+// NorraVo and MELDEVO. Run it inside the "device" namespace of stubs/netns.sh. The socket is bound to
 // 255.255.255.255:1200 (the host's requests are broadcasts) and every reply goes unicast to the request's source.
 // Message: 32-byte header (79 56 34 12, type 1, header length 32, MAC sender, MAC receiver, data length,
 // transaction 1 request / 2 response, service id, result code), then the payload; all integers little-endian.

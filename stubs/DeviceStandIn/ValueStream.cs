@@ -1,4 +1,4 @@
-// Stand-in for the charge-amplifier module's UDP value stream (not the real firmware), for 001_MELDEVO's line
+// Stand-in for the charge-amplifier module's UDP value stream (not the real firmware), for MELDEVO's line
 // recorder. While the tcp part (TcpModule) holds data_stream_enabled 1 or 2, it sends datagrams to
 // data_stream_target <ip>,<port> from port <port>+1 (the program accepts only that source port), carrying
 // data_stream_rate measurements per second of the module's charge signal (TcpModule.ChargeNow, in the

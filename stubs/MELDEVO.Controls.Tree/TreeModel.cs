@@ -1,5 +1,5 @@
 // Stand-in replacement for the outside tree-with-columns control (MELDEVO.Controls.Tree), written from
-// its callers in 001_MELDEVO, 002_MELDEVOLanguage and 006_NorraVo; not the original library.
+// its callers in MELDEVO, MELDEVO.Language and NorraVo; not the original library.
 // This file: the model (nodes, items, columns) and the node controls, which are only markers here.
 using System;
 using System.Collections.ObjectModel;

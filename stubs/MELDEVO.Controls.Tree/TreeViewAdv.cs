@@ -1,5 +1,5 @@
 // Stand-in replacement for the outside tree-with-columns control (MELDEVO.Controls.Tree), written from
-// its callers in 001_MELDEVO, 002_MELDEVOLanguage and 006_NorraVo; not the original library.
+// its callers in MELDEVO, MELDEVO.Language and NorraVo; not the original library.
 // This file: the control. It shows the model's items as rows (children indented under an expanded
 // parent), one cell per column, a header whose column borders can be dragged, and draws and edits
 // each cell as its item's GetInputType says.

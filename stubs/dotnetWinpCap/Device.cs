@@ -1,5 +1,5 @@
 // Stand-in replacement (not the original library) for dotnetWinpCap's Device, written from its callers
-// in 007_ethFlash/src/Form1.cs: a capture adapter as FindAllDevs lists it.
+// in ethFlash/src/Form1.cs: a capture adapter as FindAllDevs lists it.
 public class Device {
 	private string _name;
 	private string _description;

@@ -1,5 +1,5 @@
 // Stand-in replacement (not the original library) for dotnetWinpCap's IPHeader, written from its callers
-// in 007_ethFlash/src/Form1.cs: reads the IPv4 header from the bytes after the Ethernet header.
+// in ethFlash/src/Form1.cs: reads the IPv4 header from the bytes after the Ethernet header.
 using System;
 using System.Net;
 

@@ -1,5 +1,5 @@
 // Stand-in replacement (not the original library) for dotnetWinpCap's PacketHeader, written from its
-// callers in 007_ethFlash/src/Form1.cs: the capture header of one frame.
+// callers in ethFlash/src/Form1.cs: the capture header of one frame.
 public class PacketHeader {
 	private int _length;
 

@@ -1,5 +1,5 @@
 // Stand-in replacement (not the original library) for dotnetWinpCap's UDPHeader, written from its
-// callers in 007_ethFlash/src/Form1.cs: reads the UDP header from the bytes after the IP header.
+// callers in ethFlash/src/Form1.cs: reads the UDP header from the bytes after the IP header.
 public class UDPHeader {
 	private string _sourcePort;
 

@@ -1,5 +1,5 @@
 // Stand-in replacement (not the original library) for the dotnetWinpCap capture wrapper, written from
-// its callers in 007_ethFlash/src/Form1.cs: only the members Form1 uses, handing the capture to
+// its callers in ethFlash/src/Form1.cs: only the members Form1 uses, handing the capture to
 // SharpPcap over libpcap (Mono finds libpcap through SharpPcap.dll.config).
 using System;
 using System.Collections;

@@ -55,11 +55,11 @@ namespace MELDEVO.Tests.Core
 			Assert.True(error == null, error + "");
 			Form = form;
 			string dir = AppDomain.CurrentDomain.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(dir, "001_MELDEVO")))
+			while (!File.Exists(Path.Combine(dir, "MELDEVO", "MELDEVO.csproj")))
 				dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
 			Ui(() =>
 			{
-				LangMan.Init("SELDAVIK_MELDEVO600", "English", Path.Combine(dir, "001_MELDEVO"), "lang_??.xml");
+				LangMan.Init("SELDAVIK_MELDEVO600", "English", Path.Combine(dir, "MELDEVO"), "lang_??.xml");
 				return typeof(FormMain).GetMethod("UpdateLanguage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, null);
 			});
 		}

@@ -121,9 +121,9 @@ namespace MELDEVO.Tests.Core
 			Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
 			// 001's help file (the test host's folder is the program's folder here)
 			string dir = AppDomain.CurrentDomain.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(dir, "001_MELDEVO")))
+			while (!File.Exists(Path.Combine(dir, "MELDEVO", "MELDEVO.csproj")))
 				dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
-			string help = Path.Combine(dir, "001_MELDEVO", "MELDEVO600.htm");
+			string help = Path.Combine(dir, "MELDEVO", "MELDEVO600.htm");
 			string relative = string.Concat(Enumerable.Repeat("../", Application.StartupPath.Split('/').Length)) + help.TrimStart('/');
 			LoadLanguageWithHelpFile(relative);
 
