@@ -603,13 +603,13 @@ namespace MELDEVO.Language
 					break;
 				case "System.Windows.Forms.DomainUpDown":
 					FillUpDownControl( ((DomainUpDown) control).Items, control.Name );
-					string tooltip = ReadControlText( control.Name, ControlKind.Text );
+					string text = ReadControlText( control.Name, ControlKind.Text );
 					// The sentinel means no element or no Text attribute, and the current text is
 					// then kept.
-					if( tooltip != "___NOT FOUND___" )
+					if( text != "___NOT FOUND___" )
 					{
 						// only non null values
-						control.Text = tooltip;
+						control.Text = text;
 					}
 					break;
 				case "MELDEVO.Controls.Tree.TreeViewAdv":
@@ -792,9 +792,9 @@ namespace MELDEVO.Language
 			{
 				// True only for a new, detached msg element. No entry is added when any child of
 				// Messages already has the reference as any attribute value.
-				bool test					= CreateReferenceElement( ref element, "Messages", reference, "msg" );
+				bool created				= CreateReferenceElement( ref element, "Messages", reference, "msg" );
 
-				if( test == true )
+				if( created == true )
 				{
 					// A new entry starts with the source text as its own translation, so the
 					// written file serves as a template to translate.
@@ -830,9 +830,9 @@ namespace MELDEVO.Language
 
 			if( element == null )
 			{
-				bool test					= CreateReferenceElement( ref element, "Messages", reference, "msg" );
+				bool created				= CreateReferenceElement( ref element, "Messages", reference, "msg" );
 
-				if( test == true )
+				if( created == true )
 				{
 					element.SetAttribute( "reference", reference );
 					element.SetAttribute( "translation", reference );
@@ -964,8 +964,8 @@ namespace MELDEVO.Language
 
 			if( element == null )
 			{
-				bool test					= CreateReferenceElement( ref element, section, reference, "txt" );
-				if( test == true )
+				bool created				= CreateReferenceElement( ref element, section, reference, "txt" );
+				if( created == true )
 				{
 					element.SetAttribute( "reference", reference );
 					element.SetAttribute( "translation", text ?? reference );
