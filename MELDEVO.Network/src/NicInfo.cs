@@ -70,11 +70,9 @@ namespace MELDEVO.Network
             //Für jedes Byte in der Subnetzmaske die dazugehörige Berechnung machen, siehe unten
             #region Berechnung
             int index = 0;
-            byte val;
             foreach (byte mask in SubnetMask)
             {
-               val = mask;
-               switch (val)
+               switch (mask)
                {
                   case 0:
                      if (index < 3)
@@ -120,11 +118,9 @@ namespace MELDEVO.Network
             //Für jedes Byte in der Subnetzmaske die dazugehörige Berechnung machen, siehe unten
             #region Berechnung
             int index = 0;
-            byte val;
             foreach (byte mask in SubnetMask)
             {
-               val = mask;
-               switch (val)
+               switch (mask)
                {
                   //In diesem Fall wird 255 - 0 als letzte IP-Adresse verwendet!
                   case 0:
@@ -323,12 +319,10 @@ namespace MELDEVO.Network
 
          //Für jedes Byte in der Subnetzmaske die dazugehörige Berechnung machen
          int index = 0;
-         int theorValue;
          foreach (byte mask in SubnetMask)
          {
             #region Berechnung
-            theorValue = mask;
-            switch (theorValue)
+            switch (mask)
             {
                case 255:
                   // With a 255 mask byte the only allowed value is the adapter's own byte.
@@ -435,15 +429,15 @@ namespace MELDEVO.Network
       public int GenerateIpAddressRange()
       {
          _IpAddressesRange = new List<byte[]>();
-         for (short val1 = _StartIPAddress[0]; val1 <= _EndIPAddress[0]; val1++)
+         for (short octet1 = _StartIPAddress[0]; octet1 <= _EndIPAddress[0]; octet1++)
          {
-            for (short val2 = _StartIPAddress[1]; val2 <= _EndIPAddress[1]; val2++)
+            for (short octet2 = _StartIPAddress[1]; octet2 <= _EndIPAddress[1]; octet2++)
             {
-               for (short val3 = _StartIPAddress[2]; val3 <= _EndIPAddress[2]; val3++)
+               for (short octet3 = _StartIPAddress[2]; octet3 <= _EndIPAddress[2]; octet3++)
                {
-                  for (short val4 = _StartIPAddress[3]; val4 <= _EndIPAddress[3]; val4++)
+                  for (short octet4 = _StartIPAddress[3]; octet4 <= _EndIPAddress[3]; octet4++)
                   {
-                     _IpAddressesRange.Add(new byte[] { (byte)val1, (byte)val2, (byte)val3, (byte)val4 });
+                     _IpAddressesRange.Add(new byte[] { (byte)octet1, (byte)octet2, (byte)octet3, (byte)octet4 });
                   }
                }
             }

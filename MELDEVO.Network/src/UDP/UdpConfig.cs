@@ -57,10 +57,10 @@ namespace MELDEVO.Network.UDP
         public bool ScanModules(out Dictionary<string, MessageData> p_moduleData)
         {
             List<byte[]> l_responses = null;
-            ServiceMessageScan l_maxSend = new ServiceMessageScan(_ownMacAddress);
+            ServiceMessageScan l_scanMessage = new ServiceMessageScan(_ownMacAddress);
             p_moduleData = new Dictionary<string, MessageData>();
 
-            if (!_udpNode.SendReceive(l_maxSend.MessageToSend, out l_responses, 1000))
+            if (!_udpNode.SendReceive(l_scanMessage.MessageToSend, out l_responses, 1000))
                 return false;
 
             foreach (byte[] l_response in l_responses)

@@ -164,7 +164,7 @@ namespace MELDEVO.Network.UDP.ServiceMessages
 
             // Payloads over 65535 bytes would be truncated by the UInt16 cast.
             if (data == null)
-                DataLength = 0;
+                DataLength = DEFAULT_DATA_LENGTH_EMPTY;
             else
                 DataLength = (UInt16)data.Length;
 
@@ -253,7 +253,7 @@ namespace MELDEVO.Network.UDP.ServiceMessages
             HeaderLength = DEFAULT_HEADER_LENGTH;
             MacSender = DEFAULT_MAC_SENDER;
             MacReceiver = DEFAULT_MAC_RECEIVER;
-            DataLength = 0;
+            DataLength = DEFAULT_DATA_LENGTH_EMPTY;
             TransactionType = eTransactionType.Request;
             ServiceID = eServiceID.Scan;
             ResultCode = DEFAULT_RESULT_CODE;

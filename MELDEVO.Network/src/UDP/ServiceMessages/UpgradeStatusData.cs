@@ -41,7 +41,7 @@ namespace MELDEVO.Network.UDP.ServiceMessages
          get
          {
             // BitConverter uses the machine's byte order, which is little-endian on Windows.
-            return BitConverter.ToUInt16(_DataBytes.GetRange(0, 2).ToArray(), 0);
+            return BitConverter.ToUInt16(_DataBytes.GetRange(POSITION_VERSION, 2).ToArray(), 0);
          }
       }
       /// <summary>
@@ -51,7 +51,7 @@ namespace MELDEVO.Network.UDP.ServiceMessages
       {
          get
          {
-            return BitConverter.ToUInt16(_DataBytes.GetRange(2, 2).ToArray(), 0);
+            return BitConverter.ToUInt16(_DataBytes.GetRange(POSITION_PROGRESS, 2).ToArray(), 0);
          }
       }
       /// <summary>
@@ -61,7 +61,7 @@ namespace MELDEVO.Network.UDP.ServiceMessages
       {
          get
          {
-            return BitConverter.ToUInt32(_DataBytes.GetRange(4, 4).ToArray(), 0);
+            return BitConverter.ToUInt32(_DataBytes.GetRange(POSITION_LAST_ERROR, 4).ToArray(), 0);
          }
       }
       #region public properties
