@@ -112,8 +112,7 @@ namespace MELDEVO.Persistence
             {
                 try 
                 { 
-                    var i = System.Convert.ToInt32(val); 
-                    return i; 
+                    return System.Convert.ToInt32(val); 
                 }
                 catch 
                 { 
@@ -255,7 +254,7 @@ namespace MELDEVO.Persistence
             Write(form.Name+"WindowState", ((int)form.WindowState).ToString());
             // Bounds are written only in the normal state, so a maximized or minimized form keeps
             // the last normal position for the next run.
-            if ((int)form.WindowState == (int)FormWindowState.Normal)
+            if (form.WindowState == FormWindowState.Normal)
             {
                 string val = form.Top + "," + form.Left + "," +
                              form.Width + "," + form.Height;
@@ -287,9 +286,8 @@ namespace MELDEVO.Persistence
                 // yet.
                 return new IsolatedStorageFileStream(_fileName, mode, _isoStore);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var m = e.Message;
                 return null;
             }
         }
