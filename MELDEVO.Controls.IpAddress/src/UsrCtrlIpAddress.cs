@@ -54,7 +54,7 @@ namespace MELDEVO.Controls.IpAddress
                 {
                     foreach (var item in ipSlices)
                     {
-                        var x = byte.Parse(item);
+                        byte.Parse(item);
                     }
                     _maskedTextBoxIP1.Text = ipSlices[0];
                     _maskedTextBoxIP2.Text = ipSlices[1];
@@ -72,8 +72,7 @@ namespace MELDEVO.Controls.IpAddress
             {
                 // Throws if any field is empty or not a number from 0 to 255, for example after
                 // "256" is typed. Call ValidateControl first.
-                var byteArray = new byte[4] { byte.Parse(_maskedTextBoxIP1.Text), byte.Parse(_maskedTextBoxIP2.Text), byte.Parse(_maskedTextBoxIP3.Text), byte.Parse(_maskedTextBoxIP4.Text) };
-                return byteArray;
+                return new byte[4] { byte.Parse(_maskedTextBoxIP1.Text), byte.Parse(_maskedTextBoxIP2.Text), byte.Parse(_maskedTextBoxIP3.Text), byte.Parse(_maskedTextBoxIP4.Text) };
             }
             set
             {
@@ -176,11 +175,11 @@ namespace MELDEVO.Controls.IpAddress
 
         private bool ValidateMaskedTextBox(MaskedTextBox p_mskTextBox)
         {
-            byte num;
+            byte fieldValue;
 
             // A value passes only as a whole number from 0 to 255. An empty field fails, and so
             // does "256".
-            if (!byte.TryParse(p_mskTextBox.Text, out num))
+            if (!byte.TryParse(p_mskTextBox.Text, out fieldValue))
             {
                 // All four fields share one error marker on the backing text box.
                 errorProvider1.SetError(_textBoxIP, "Min value: 0, Max value: 255");
@@ -192,8 +191,8 @@ namespace MELDEVO.Controls.IpAddress
             else
             {
                 // A passing field clears the shared marker only when no other field fails.
-                if (byte.TryParse(_maskedTextBoxIP1.Text, out num) && byte.TryParse(_maskedTextBoxIP2.Text, out num)
-                    && byte.TryParse(_maskedTextBoxIP3.Text, out num) && byte.TryParse(_maskedTextBoxIP4.Text, out num))
+                if (byte.TryParse(_maskedTextBoxIP1.Text, out fieldValue) && byte.TryParse(_maskedTextBoxIP2.Text, out fieldValue)
+                    && byte.TryParse(_maskedTextBoxIP3.Text, out fieldValue) && byte.TryParse(_maskedTextBoxIP4.Text, out fieldValue))
                 {
                     errorProvider1.SetError(_textBoxIP, "");
                 }
