@@ -227,8 +227,8 @@ namespace NorraVo
 
             // The version is appended after translating so the suffix follows the translated title
             // text.
-            var a = Assembly.GetExecutingAssembly();
-            foreach (object attribute in a.GetCustomAttributes(false))
+            var assembly = Assembly.GetExecutingAssembly();
+            foreach (object attribute in assembly.GetCustomAttributes(false))
             {
                 var fileAttribute = attribute as AssemblyFileVersionAttribute;
                 if (fileAttribute != null)
@@ -467,7 +467,7 @@ namespace NorraVo
                         instances.Add(new ListItem(moduleInfo.ModuleName, moduleInfo.MacAddress));
                     }
                 }
-                var firmwareNode = new ListItem(firmwareVersion, (instances.Count == 1) ? true : false);
+                var firmwareNode = new ListItem(firmwareVersion, instances.Count == 1);
                 foreach (ListItem instance in instances)
                 {
                     firmwareNode.Nodes.Add(instance);

@@ -51,15 +51,14 @@ namespace NorraVo
         {
             // A background thread does not keep the process alive if the application closes during
             // a scan.
-            var p = new Thread(ScanModules) { IsBackground = true };
-            p.Start();
+            var thread = new Thread(ScanModules) { IsBackground = true };
+            thread.Start();
             return true;
         }
 
         private void ScanModules()
         {
-            var lmi = ScanAndAnalyse();
-            SendReady(lmi);
+            SendReady(ScanAndAnalyse());
         }
 
         private ListModuleInfo ScanAndAnalyse()

@@ -46,8 +46,8 @@ namespace NorraVo
                 return false;
             }
 
-            var p = new Thread(UpgradeStart) { IsBackground = true };
-            p.Start();
+            var thread = new Thread(UpgradeStart) { IsBackground = true };
+            thread.Start();
             return true;
         }
 

@@ -31,8 +31,7 @@ namespace NorraVo.Dialogs
         {
             this._comboBoxLanguages.Items.Clear();
             string[] languageList = LangMan.GetLanguageList();
-            string[] array = languageList;
-            foreach (string item in array)
+            foreach (string item in languageList)
             {
                 this._comboBoxLanguages.Items.Add(item);
             }

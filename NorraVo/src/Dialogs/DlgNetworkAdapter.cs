@@ -31,17 +31,17 @@ namespace NorraVo.Dialogs
             {
                 // A fresh lookup runs on every read of this property.
                 NetworkDetection networkDetection = new NetworkDetection();
-                string pMacAddress = "";
+                string macAddress = "";
                 // The bare placeholder added when no adapter exists has no braces, so it is
                 // skipped and an empty MAC is looked up. For "LAN {X}" the text between the
                 // braces, "X", is passed.
                 if (this._comboBoxNIC.Text != LangMan.TranslateText("<NONE>", "Text"))
                 {
-                    pMacAddress = this._comboBoxNIC.Text.Split('{')[1].Split('}')[0];
+                    macAddress = this._comboBoxNIC.Text.Split('{')[1].Split('}')[0];
                 }
 
                 NicInfo result;
-                networkDetection.GetNICInfo(pMacAddress, out result);
+                networkDetection.GetNICInfo(macAddress, out result);
                 return result;
             }
         }
@@ -58,18 +58,18 @@ namespace NorraVo.Dialogs
         /// </summary>
         private void SelectNIC(string p_selected)
         {
-            int num = 0;
-            string text;
+            int index = 0;
+            string itemText;
             foreach (object item in this._comboBoxNIC.Items)
             {
-                text = item.ToString();
-                if (text.StartsWith(p_selected))
+                itemText = item.ToString();
+                if (itemText.StartsWith(p_selected))
                 {
-                    this._comboBoxNIC.SelectedIndex = num;
+                    this._comboBoxNIC.SelectedIndex = index;
                     return;
                 }
 
-                num++;
+                index++;
             }
 
             this._comboBoxNIC.SelectedIndex = 0;
@@ -79,28 +79,27 @@ namespace NorraVo.Dialogs
         {
             LangMan.Attach(this);
             LangMan.TranslateForm(this);
-            string text = LangMan.TranslateText("<NONE>", "Text");
+            string noneText = LangMan.TranslateText("<NONE>", "Text");
             NetworkDetection networkDetection = new NetworkDetection();
             this._comboBoxNIC.Items.Clear();
             NicInfo[] listNicInfos = networkDetection.ListNicInfos.ToArray();
             foreach (NicInfo nicInfo in listNicInfos)
             {
-                string empty = string.Empty;
-                empty = nicInfo.Name + " {" + nicInfo.MacAddressString + "}";
+                string entry = nicInfo.Name + " {" + nicInfo.MacAddressString + "}";
                 if (string.IsNullOrEmpty(nicInfo.MacAddressString))
                 {
                     // An adapter without a MAC shows the translated placeholder inside braces.
                     // Parsing then passes that placeholder text as the MAC.
-                    empty = nicInfo.Name + " {" + text + "}";
+                    entry = nicInfo.Name + " {" + noneText + "}";
                 }
 
-                this._comboBoxNIC.Items.Add(empty);
+                this._comboBoxNIC.Items.Add(entry);
             }
 
             // Guarantees at least one entry, so SelectedIndex = 0 in SelectNIC stays in range.
             if (this._comboBoxNIC.Items.Count == 0)
             {
-                this._comboBoxNIC.Items.Add(text);
+                this._comboBoxNIC.Items.Add(noneText);
             }
 
             this.SelectNIC(this._selected);

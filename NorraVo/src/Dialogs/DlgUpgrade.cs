@@ -61,28 +61,28 @@ namespace NorraVo.Dialogs
             {
                 // Retries CompareExchange until no other thread swapped the list between the read
                 // and the write, so concurrent subscriptions are not lost.
-                CancelUpgradeEventHandler cancelUpgradeEventHandler = _cancelUpgrade;
-                CancelUpgradeEventHandler cancelUpgradeEventHandler2;
+                CancelUpgradeEventHandler current = _cancelUpgrade;
+                CancelUpgradeEventHandler expected;
                 do
                 {
-                    cancelUpgradeEventHandler2 = cancelUpgradeEventHandler;
-                    CancelUpgradeEventHandler value2 = (CancelUpgradeEventHandler)Delegate.Combine(cancelUpgradeEventHandler2, value);
-                    cancelUpgradeEventHandler = System.Threading.Interlocked.CompareExchange(ref _cancelUpgrade, value2, cancelUpgradeEventHandler2);
+                    expected = current;
+                    CancelUpgradeEventHandler combined = (CancelUpgradeEventHandler)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref _cancelUpgrade, combined, expected);
                 }
-                while (cancelUpgradeEventHandler != cancelUpgradeEventHandler2);
+                while (current != expected);
             }
             remove
             {
                 // Same retry loop as add, for removal.
-                CancelUpgradeEventHandler cancelUpgradeEventHandler = _cancelUpgrade;
-                CancelUpgradeEventHandler cancelUpgradeEventHandler2;
+                CancelUpgradeEventHandler current = _cancelUpgrade;
+                CancelUpgradeEventHandler expected;
                 do
                 {
-                    cancelUpgradeEventHandler2 = cancelUpgradeEventHandler;
-                    CancelUpgradeEventHandler value2 = (CancelUpgradeEventHandler)Delegate.Remove(cancelUpgradeEventHandler2, value);
-                    cancelUpgradeEventHandler = System.Threading.Interlocked.CompareExchange(ref _cancelUpgrade, value2, cancelUpgradeEventHandler2);
+                    expected = current;
+                    CancelUpgradeEventHandler remaining = (CancelUpgradeEventHandler)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange(ref _cancelUpgrade, remaining, expected);
                 }
-                while (cancelUpgradeEventHandler != cancelUpgradeEventHandler2);
+                while (current != expected);
             }
         }
 
@@ -199,8 +199,8 @@ namespace NorraVo.Dialogs
                 SetProgressValue(0);
                 ListViewItem.ListViewSubItem listViewSubItem = null;
                 _listViewModules.Items.Clear();
-                int num = 0;
-                int num2 = 0;
+                int focusedIndex = 0;
+                int moduleIndex = 0;
                 foreach (ModuleUpgradeInfo moduleUpgradeInfo in list)
                 {
                     _listViewModules.Items.Add(moduleUpgradeInfo.ModuleName);
@@ -219,16 +219,16 @@ namespace NorraVo.Dialogs
                     // is selected.
                     if (moduleUpgradeInfo.ToBeFocused)
                     {
-                        num = num2;
+                        focusedIndex = moduleIndex;
                     }
 
-                    num2++;
+                    moduleIndex++;
                 }
 
                 if (_listViewModules.Items.Count > 0)
                 {
-                    _listViewModules.Items[num].Selected = true;
-                    _listViewModules.Items[num].Focused = true;
+                    _listViewModules.Items[focusedIndex].Selected = true;
+                    _listViewModules.Items[focusedIndex].Focused = true;
                 }
 
                 // Keeps keyboard focus on the Stop/OK button after the list is rebuilt.

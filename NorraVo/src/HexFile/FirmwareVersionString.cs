@@ -13,8 +13,7 @@ namespace NorraVo.HexFile
 		{	// produces #.# without date
 			get 
 			{
-				int tmpMainVersion = MainVersion;
-				return tmpMainVersion.ToString() + "." + SubVersion.ToString(); 
+				return MainVersion.ToString() + "." + SubVersion.ToString(); 
 			}
 		}
 

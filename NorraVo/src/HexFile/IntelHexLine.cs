@@ -93,8 +93,7 @@ namespace NorraVo.HexFile
 				return;
 
 			// Handle the address update:
-			eRecordType recordType = RecordType;
-			switch (recordType)
+			switch (RecordType)
 			{
 				case eRecordType.x00_Data:
 					// Data records replace only bytes 2 and 3 and keep the upper half set by the
@@ -174,7 +173,7 @@ namespace NorraVo.HexFile
 			}
 			// The checksum is the two's complement of the byte sum. Example: the sum 0x01 gives
 			// 0xFE + 1 = 0xFF, which matches ":00000001FF".
-			byte realChecksum = (byte)( (byte)(computedChecksum ^ 0xFF)+1 );
+			byte realChecksum = (byte)( (computedChecksum ^ 0xFF)+1 );
 			if (expectedChecksum != realChecksum)
 			{
 				IntelHexFileError = eIntelHexFileError.ERROR_WrongCheckSum;
