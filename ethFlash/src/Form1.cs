@@ -270,7 +270,7 @@ namespace ethFlash {
 			UdpClient udpClient = new UdpClient(1235);
 			IPEndPoint IPEP = new IPEndPoint(MELDEVO600_address, 1234);
 			byte[] bufInit = new byte[2];
-			bufInit[0] = 0x0;
+			bufInit[0] = ERASE_MELDEVO600;
 			bufInit[1] = 0x0;
 			udpClient.Send(bufInit, bufInit.Length, IPEP);
 			udpClient.Close();
@@ -293,12 +293,12 @@ namespace ethFlash {
 		//
 		// This function counts lines in provided file
 		//
-		private int CountLinesInFile(string str) {
+		private int CountLinesInFile(string fileName) {
 			int lines = 0;
 
 			// The hex file is read once here only to size the progress bar, then read again by the
 			// flasher.
-			using (StreamReader sr = new StreamReader(str)) {
+			using (StreamReader sr = new StreamReader(fileName)) {
 				while (sr.ReadLine() != null) {
 					lines++;
 				}
@@ -331,7 +331,7 @@ namespace ethFlash {
 			IPEndPoint IPEP = new IPEndPoint(MELDEVO600_address, 1234);
 			byte[] sendBytes = Encoding.ASCII.GetBytes(":020000040800F2\n");
 			byte[] bufInit = new byte[2];
-			bufInit[0] = 1;
+			bufInit[0] = WRITE_MELDEVO600;
 			bufInit[1] = (byte)(sendBytes.Length + bufInit.Length);
 			//
 			//	Concatenate two buffs
@@ -352,7 +352,7 @@ namespace ethFlash {
 			IPEndPoint IPEP = new IPEndPoint(MELDEVO600_address, 1234);
 			byte[] sendBytes = Encoding.ASCII.GetBytes(":020000040800F2\n");
 			byte[] bufInit = new byte[2];
-			bufInit[0] = 2;
+			bufInit[0] = REBOOT_MELDEVO600;
 			bufInit[1] = (byte)(sendBytes.Length + bufInit.Length);
 			//
 			//	Concatenate two buffs
@@ -384,7 +384,7 @@ namespace ethFlash {
 			UdpClient udpClient = new UdpClient(1235);
 			IPEndPoint IPEP = new IPEndPoint(MELDEVO600_address, 1234);
 			byte[] bufInit = new byte[2];
-			bufInit[0] = 4;
+			bufInit[0] = LOCK_MELDEVO600;
 			bufInit[1] = 0x0;
 			udpClient.Send(bufInit, bufInit.Length, IPEP);
 			udpClient.Close();
@@ -435,7 +435,7 @@ namespace ethFlash {
 		/// never goes below it except for the -1 set on entering a state.
 		/// </summary>
 		private void timer2_Tick(object sender, EventArgs e) {
-			byte[] queue;
+			byte[] reply;
 			if (flasf_timeout > 0) flasf_timeout--;
 
 			switch (flash_status) {
@@ -480,11 +480,11 @@ namespace ethFlash {
 						flasf_timeout = IP_HEADER_SIZE;
 					}
 					if (respQueue.Count > 0) {
-						queue = (byte[])respQueue.Dequeue();
+						reply = (byte[])respQueue.Dequeue();
 						// A non-OK reply is consumed and dropped, so the state waits for the next
 						// resend.
-						if (queue != null) {
-							if (queue[ETH_HEADER_SIZE + IP_HEADER_SIZE + UDP_HEADER_SIZE] == MELDEVO600_OK) {
+						if (reply != null) {
+							if (reply[ETH_HEADER_SIZE + IP_HEADER_SIZE + UDP_HEADER_SIZE] == MELDEVO600_OK) {
 								flash_status = FLASH_ERASING;
 								AddText("MELDEVO600 Connected\n");
 							}
@@ -514,9 +514,9 @@ namespace ethFlash {
 						flasf_timeout = 60;
 					}
 					if (respQueue.Count > 0) {
-						queue = (byte[])respQueue.Dequeue();
-						if (queue != null) {
-							if (queue[ETH_HEADER_SIZE + IP_HEADER_SIZE + UDP_HEADER_SIZE] == MELDEVO600_OK) {
+						reply = (byte[])respQueue.Dequeue();
+						if (reply != null) {
+							if (reply[ETH_HEADER_SIZE + IP_HEADER_SIZE + UDP_HEADER_SIZE] == MELDEVO600_OK) {
 								flash_status = FLASH_PROGRAMMING;
 								AddText("Flash erased\n");
 							}

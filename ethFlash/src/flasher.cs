@@ -72,7 +72,7 @@ namespace ethFlash {
 					//	Concatenate two buffs
 					//
 					buffer = new byte[sendBytes.Length + bufInit.Length];
-					bufInit[0] = 0x1;
+					bufInit[0] = Form1.WRITE_MELDEVO600;
 					// Lines longer than 255 bytes with the newlines wrap in this byte cast.
 					bufInit[1] = (byte)sendBytes.Length;
 					Buffer.BlockCopy(bufInit, 0, buffer, 0, bufInit.Length);
@@ -121,7 +121,7 @@ namespace ethFlash {
 							}
 							// Only status 0 ends the retry loop, unless a cancel is pending. A mismatch
 							// is reported but still accepted when the status is OK.
-							if (myBuf[Form1.ETH_HEADER_SIZE + Form1.IP_HEADER_SIZE + Form1.UDP_HEADER_SIZE] == 0 && parent.thrCancle == 0) {
+							if (myBuf[Form1.ETH_HEADER_SIZE + Form1.IP_HEADER_SIZE + Form1.UDP_HEADER_SIZE] == Form1.MELDEVO600_OK && parent.thrCancle == 0) {
 								break;
 							}
 						}

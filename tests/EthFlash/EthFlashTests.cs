@@ -155,7 +155,7 @@ namespace MELDEVO.Tests.EthFlash
 			using (var ui = new EthFlashForm())
 			{
 				ui.Start(_file);
-				// The flasher gives up after 10 tries (gap D6: silently), then Cancel ends the run.
+				// The flasher gives up after 10 tries (silently), then Cancel ends the run.
 				Assert.True(ui.WaitFor("Flash error", 10, 15000), ui.Log);
 				Thread.Sleep(300);
 				ui.Cancel();
@@ -167,7 +167,7 @@ namespace MELDEVO.Tests.EthFlash
 		[Fact]
 		public void Flash_SecondRunInSameSession_CompletesAfterALostLine()
 		{
-			// The 2nd line after each erase is lost once, so each run has to resend it (gap D5).
+			// The 2nd line after each erase is lost once, so each run has to resend it.
 			File.WriteAllLines(_file, Hex);
 			using (var standIn = new StandIn(false, "bootloader", "-lose=2"))
 			using (var ui = new EthFlashForm())
