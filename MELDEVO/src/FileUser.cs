@@ -107,14 +107,14 @@ namespace MELDEVO
             // Test whether we have access to this directory
             try
             {
-                string testFntestFileDirilename = Path.Combine(p_folder, "FileToTestWritePermission.tmp");
+                string testFileName = Path.Combine(p_folder, "FileToTestWritePermission.tmp");
                 // An existing probe file is not recreated but is still deleted.
-                if (!File.Exists(testFntestFileDirilename))
+                if (!File.Exists(testFileName))
                 {
-                    FileStream fs = File.Create(testFntestFileDirilename);
+                    FileStream fs = File.Create(testFileName);
                     fs.Close();
                 }
-                File.Delete(testFntestFileDirilename);
+                File.Delete(testFileName);
             }
             catch (Exception)
             {

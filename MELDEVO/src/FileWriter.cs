@@ -96,8 +96,8 @@ namespace MELDEVO
 
                 // Elapsed time is counted from the header's start time, not from the first sample.
                 // For example, 1234 ms gives "1.234".
-                TimeSpan startTime = new TimeSpan(DateTime.Now.Ticks - _startTime.Ticks);
-                double timeDifference = startTime.TotalMilliseconds;
+                TimeSpan elapsedTime = new TimeSpan(DateTime.Now.Ticks - _startTime.Ticks);
+                double timeDifference = elapsedTime.TotalMilliseconds;
                 timeDifference /= 1000;
 
                 // Write timestamp with . and not the current decimal separator to prevent reading error dur to comma default (/dot in french/...)

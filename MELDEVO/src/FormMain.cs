@@ -211,8 +211,8 @@ namespace MELDEVO
 
             // The online tree adds identification, buttons and peak values. The file tree holds
             // only parameters that can be saved.
-            _modelConnected.Nodes.Add(ConstructTree(true) as TreeItem);
-            _modelFile.Nodes.Add(ConstructTree(false) as TreeItem);
+            _modelConnected.Nodes.Add(ConstructTree(true));
+            _modelFile.Nodes.Add(ConstructTree(false));
 
             // dlg for tcp/ip communication
             _dlgCommunication = new MELDEVO.Dialogs.DlgCommunication();
@@ -302,10 +302,10 @@ namespace MELDEVO
 
             // Set window title
             Assembly assembly = Assembly.GetExecutingAssembly();
-            object[] list = assembly.GetCustomAttributes(false);
-            foreach (object obj in list)
+            object[] attributes = assembly.GetCustomAttributes(false);
+            foreach (object attribute in attributes)
             {
-                AssemblyFileVersionAttribute assAttr = (obj as AssemblyFileVersionAttribute);
+                AssemblyFileVersionAttribute assAttr = (attribute as AssemblyFileVersionAttribute);
                 if (null != assAttr)
                 {
                     this.Text = this.Text + " " + assAttr.Version;
@@ -523,11 +523,11 @@ namespace MELDEVO
                 HelpTopic.HelpTopic_Scaling, Identifier.ChannelOverloadReserve, eType.floatVal, true, new MsgChannelOverloadReserve()));
             if (forOnline)
             {
-                ListItemButtonAutoscale b = new ListItemButtonAutoscale("Apply", HelpTopic.HelpTopic_Scaling,
+                ListItemButtonAutoscale autoscaleButton = new ListItemButtonAutoscale("Apply", HelpTopic.HelpTopic_Scaling,
                     Identifier.AutoScalePerform);
-                b.EventButtonPressed += new ListItemButtonAutoscale.ButtonPressedEventHandler(
+                autoscaleButton.EventButtonPressed += new ListItemButtonAutoscale.ButtonPressedEventHandler(
                     listItem_EventAutoscaleButtonPressed);
-                groupSubItem.AddChild(b);
+                groupSubItem.AddChild(autoscaleButton);
             }
 
             //---------------------
@@ -538,11 +538,11 @@ namespace MELDEVO
             // only on startup
             if (forOnline)
             {
-                ListItemButtonMeasuringChain b = new ListItemButtonMeasuringChain("ApplyMeasuringChain", 
+                ListItemButtonMeasuringChain chainButton = new ListItemButtonMeasuringChain("ApplyMeasuringChain", 
                     HelpTopic.HelpTopic_Scaling, Identifier.CalibrateMeasuringChain);
-                b.EventButtonPressed += new ListItemButtonMeasuringChain.ButtonPressedEventHandler(
+                chainButton.EventButtonPressed += new ListItemButtonMeasuringChain.ButtonPressedEventHandler(
                     listItem_EventMeasuringChainButtonPressed);
-                groupSubItem.AddChild(b);
+                groupSubItem.AddChild(chainButton);
             }
             //---------------------
             groupItem = rootItem.AddChild(
@@ -790,13 +790,13 @@ namespace MELDEVO
                 return;
 
             // Example: gain 1000 with step 100 gives 1100 for up and 900 for down.
-            float w = (up ? GainValue + StepValue : GainValue - StepValue);
+            float newGain = (up ? GainValue + StepValue : GainValue - StepValue);
 
             // Only the actual gain is sent to the device. The physical gain is changed in the tree
             // alone.
             if (actual)
             {
-                string gain = Transmute.FloatToString(w, false);
+                string gain = Transmute.FloatToString(newGain, false);
 
                 MsgChannelGain msg = new MsgChannelGain();
                 msg.SetMessage(gain, Identifier.ChannelGainActual);
@@ -806,7 +806,7 @@ namespace MELDEVO
             else
             {
                 // we change only the physical value, no command to the device
-                string gain = Transmute.FloatToString(w, true);
+                string gain = Transmute.FloatToString(newGain, true);
                 parentListItem.FindItem(Identifier.ChannelGainPhysical).SetColValue(1, gain,
                     FormatHint.Local);
             }
@@ -892,7 +892,6 @@ namespace MELDEVO
                     break;
 
                 case MELDEVO.Dialogs.EChainStep.NewGain:
-                    float gain = _dlgMeasuringChain.PhysicalGain;
                     break;
 
                 case MELDEVO.Dialogs.EChainStep.SuccessfullFinished:
@@ -913,13 +912,13 @@ namespace MELDEVO
                     break;
                 case MELDEVO.Dialogs.EChainStep.Canceled:
                     //reset field to original content
-                    MsgEngineeringUnit msgUnit2 = new MsgEngineeringUnit();
-                    msgUnit2.SetMessage(_MeasuringChain.OriginalUnit, Identifier.EngineeringUnit);
-                    TcpIp.EnqueueMessage(msgUnit2);
+                    msgUnit = new MsgEngineeringUnit();
+                    msgUnit.SetMessage(_MeasuringChain.OriginalUnit, Identifier.EngineeringUnit);
+                    TcpIp.EnqueueMessage(msgUnit);
 
-                    MsgChannelSensorSensitivity msgSens2 = new MsgChannelSensorSensitivity();
-                    msgSens2.SetMessage(_MeasuringChain.OriginalSensitivity, Identifier.ChannelSensorSensitivity);
-                    TcpIp.EnqueueMessage(msgSens2);
+                    msgSens = new MsgChannelSensorSensitivity();
+                    msgSens.SetMessage(_MeasuringChain.OriginalSensitivity, Identifier.ChannelSensorSensitivity);
+                    TcpIp.EnqueueMessage(msgSens);
 
                     treeModel.FindItem(Identifier.ChannelGainActual).SetColValue(1, _MeasuringChain.OriginalActualGain, FormatHint.Local);
                     treeModel.FindItem(Identifier.ChannelLPF).SetColValue(1, _MeasuringChain.OriginalLowPassFilter, FormatHint.Local);
@@ -960,12 +959,12 @@ namespace MELDEVO
                 switch (newMode)
                 {
                     case eMode.Connected:
-                        string msg = Storage.Instance.Read("DisplayMode");
+                        string displayModeText = Storage.Instance.Read("DisplayMode");
                         try
                         {
                             // Enum.Parse throws on an empty or unknown stored value, and the
                             // display is then switched off.
-                            _displayMode = (DisplayMode)Enum.Parse(typeof(DisplayMode), msg);
+                            _displayMode = (DisplayMode)Enum.Parse(typeof(DisplayMode), displayModeText);
                         }
                         catch (Exception)
                         {
@@ -1295,10 +1294,10 @@ namespace MELDEVO
                         // Get display mode from persistent storage;
                         // a missing or invalid value switches the display off.
                         //
-                        string msg = Storage.Instance.Read("DisplayMode");
+                        string displayModeText = Storage.Instance.Read("DisplayMode");
                         try
                         {
-                            _displayMode = (DisplayMode)Enum.Parse(typeof(DisplayMode), msg);
+                            _displayMode = (DisplayMode)Enum.Parse(typeof(DisplayMode), displayModeText);
                         }
                         catch (Exception)
                         {
@@ -1582,9 +1581,9 @@ namespace MELDEVO
             if (sensText == "")
                 return;
             float sens, gain;
-            bool success1 = Transmute.StringToFloat(sensText, out sens, false);
-            bool success2 = Transmute.StringToFloat(gainText, out gain, false);
-            if (!success1 || !success2 || sens == 0.0f)
+            bool sensParsed = Transmute.StringToFloat(sensText, out sens, false);
+            bool gainParsed = Transmute.StringToFloat(gainText, out gain, false);
+            if (!sensParsed || !gainParsed || sens == 0.0f)
                 return;
             // Physical gain is gain divided by sensitivity. Example: gain 1000 pC with sensitivity
             // 4 pC/unit gives 250. A zero or unparsable sensitivity leaves the old value in place.
@@ -1782,41 +1781,41 @@ namespace MELDEVO
         /// <param name="val">The value to display. </param>
         void DisplayValue(double val)
         {
-            string s1 = "";
-            string s2 = "";
+            string format = "";
+            string text = "";
             if (_resetMode)
             {
                 ThreadsafeDisplayValue(LangMan.TranslateText("ResetMode","Text"));
                 return;
             }
-            s1 = "N" + _NoDigits.ToString();
+            format = "N" + _NoDigits.ToString();
             // Worked example with _NoDigits = 4 and val = 0.00001234. The format "N4" gives
             // "0.0000", which parses back to zero, so the exponential branch below runs. Exact
             // zero also enters that branch, but "G5" of zero has no 'E', so the "0.0000" text
             // stays.
-            s2 = val.ToString(s1); // for comparison
+            text = val.ToString(format); // for comparison
 
             // check for exponential notation
-            if( val > 100000.0 || 0.0 == double.Parse(s2) )
+            if( val > 100000.0 || 0.0 == double.Parse(text) )
             {
                 int minus = val < 0 ? 1 : 0;
-                s1 = "G" + ( _NoDigits + 1).ToString();
-                string s3 = val.ToString(s1);
-                int indexE = s3.IndexOf("E");
+                format = "G" + ( _NoDigits + 1).ToString();
+                string generalText = val.ToString(format);
+                int indexE = generalText.IndexOf("E");
                 // The mantissa is padded with zeros up to _NoDigits + 2 characters, plus one for a
                 // minus sign. Example: "1.234E-05" has 'E' at 5 and a limit of 6, so one zero is
                 // inserted, giving "1.2340E-05". A mantissa that already reaches the limit, such
                 // as "1.2346E+05", is left alone.
                 if( indexE != -1 && _NoDigits > 0 && indexE < (_NoDigits + 2 + minus) )
                 {
-                    string sTemp = s3.Substring(0, indexE);
+                    string sTemp = generalText.Substring(0, indexE);
                     for (int i = indexE; i < _NoDigits + 2 + minus; ++i)
                         sTemp += "0";
-                    sTemp += s3.Substring(indexE);
-                    s2 = sTemp;
+                    sTemp += generalText.Substring(indexE);
+                    text = sTemp;
                 }
             }
-            ThreadsafeDisplayValue(s2 + " " + ListItemBase.DeviceUnit);
+            ThreadsafeDisplayValue(text + " " + ListItemBase.DeviceUnit);
             return;
         }
 
@@ -1919,7 +1918,7 @@ namespace MELDEVO
             _menuItemRecord.Enabled = false;
 
             _menuItemUDPNetworkConfig.Enabled = false;
-            _pictureBoxRecord.Visible = ( _record.IsOpen() ? true : false);
+            _pictureBoxRecord.Visible = _record.IsOpen();
 
             _EditMesswert.ForeColor = Color.FromArgb(0, 255, 0);
 
@@ -2271,15 +2270,15 @@ namespace MELDEVO
             _comboBoxIPAddresses.Items.Add(ModuleDescription("", ""));
 
             // read MELDEVO devices of scan operation
-            foreach (String v in modules)
+            foreach (String module in modules)
             {
                 try
                 {
                     String ip, name;
                     // Stored module entries are ';'-separated, with the IP address in field 1 and
                     // the name in field 2. Entries with too few fields throw and are skipped.
-                    ip = v.Split(';')[1];
-                    name = v.Split(';')[2];
+                    ip = module.Split(';')[1];
+                    name = module.Split(';')[2];
                     _comboBoxIPAddresses.Items.Add(ModuleDescription(ip, name));
                     ips.Add(ip);
                 }
@@ -2504,7 +2503,7 @@ namespace MELDEVO
             {
                 string DestAddr = RootItem.GetItemValue(Identifier.DataStreamAddress, Identifier.Unknown, "");
                 string warning = "";
-                string str1 = LangMan.TranslateText("Interrupt streaming?", "Text");
+                string caption = LangMan.TranslateText("Interrupt streaming?", "Text");
                 // The warning names the port when the device streams to this PC's address, and
                 // names the address otherwise.
                 if (DestAddr == nic.IpAddressString)
@@ -2520,7 +2519,7 @@ namespace MELDEVO
                     warning = s + DestAddr + e;
                 }
 
-                if (System.Windows.Forms.DialogResult.Yes != System.Windows.Forms.MessageBox.Show(warning, str1, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question))
+                if (System.Windows.Forms.DialogResult.Yes != System.Windows.Forms.MessageBox.Show(warning, caption, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question))
                 {
                     return false;
                 }
@@ -2537,8 +2536,7 @@ namespace MELDEVO
             p_ipAddressOwn = nic.IpAddress;
 
             // engineering unit
-            ListItemBase RootItem2 = _modelConnected.Nodes[0] as ListItemBase;
-            p_engineeringUnit = RootItem2.FindItem(Identifier.EngineeringUnit).GetColValue(1, FormatHint.Local);
+            p_engineeringUnit = (_modelConnected.Nodes[0] as ListItemBase).FindItem(Identifier.EngineeringUnit).GetColValue(1, FormatHint.Local);
 
             
             // update rate

@@ -948,7 +948,7 @@ namespace MELDEVO
             // minimum below 1 (negative logarithm) rounds up in magnitude to a larger power, not
             // down.
             double mDoub = Math.Log10(mValMin);
-            mDoub = (float)((int)mDoub); 
+            mDoub = (int)mDoub; 
             mDoub = Math.Pow(10,mDoub);
             // Adds every power of ten strictly below the maximum. With min 100 and max 20e3 this
             // adds 1000 and 10000 and stops, because 100000 is not below 20000.

@@ -382,9 +382,9 @@ namespace MELDEVO
             for (int i = 0; i < 2; i++)
             {
                 // 0.00011442
-                String dontCare;
-                if (!GetStringAfterEqual(split[i], out dontCare)) { return false; }
-                splitted[i] = dontCare;
+                String afterEqual;
+                if (!GetStringAfterEqual(split[i], out afterEqual)) { return false; }
+                splitted[i] = afterEqual;
             }
 
             // Convert to us format
@@ -571,12 +571,12 @@ namespace MELDEVO
         {
             Boolean retval = (p_ReturnedValue == Value);
             if (retval){
-                Int32 num;
+                Int32 switchNo;
 
-                Transmute.ToInt(p_ReturnedValue,out num);
-                num--;
+                Transmute.ToInt(p_ReturnedValue,out switchNo);
+                switchNo--;
 
-                _mapAnswers[Identifier.ChannelLimitSwitchCleared] = num.ToString();
+                _mapAnswers[Identifier.ChannelLimitSwitchCleared] = switchNo.ToString();
             }
             return retval;
         }

@@ -58,7 +58,7 @@ namespace MELDEVO.ThreadedQueue
             }
             catch (SocketException e)
             {
-                SocketError errorCode = (SocketError)e.SocketErrorCode;
+                SocketError errorCode = e.SocketErrorCode;
                 return false;
             }
             catch (Exception e)

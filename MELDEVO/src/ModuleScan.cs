@@ -106,15 +106,15 @@ namespace MELDEVO
                 for (int i = 0; i < 3; i++)
                 {
                     //scan 3 times
-                    Dictionary<string, MessageData> dic1;
+                    Dictionary<string, MessageData> passData;
                     // A failed pass adds nothing; the other passes still count.
-                    if (udpConfig.ScanModules(out dic1))
+                    if (udpConfig.ScanModules(out passData))
                     {
-                        foreach (string key in dic1.Keys)
+                        foreach (string key in passData.Keys)
                         {
                             if (!_moduleData.ContainsKey(key))
                             {
-                                _moduleData.Add(key, dic1[key]);
+                                _moduleData.Add(key, passData[key]);
                             }
                         }
                     }
@@ -135,13 +135,12 @@ namespace MELDEVO
                 if (!_listModuleInfos.MacExists(mac))
                 {
                     string ip = _moduleData[mac].IpAddressString;
-                    string ver = _moduleData[mac].FirmwareStatus;
                     ModuleInfo mi = new ModuleInfo(
                         mac,
                         ip,
                         _moduleData[mac].DeviceName,
                         _moduleData[mac].SubnetMaskString,
-                        ver);
+                        _moduleData[mac].FirmwareStatus);
                     if (ip.Trim() == "0.0.0.0")
                     {
                         mi.IPAddressIsValid = false;

@@ -17,7 +17,7 @@ using Xunit;
 namespace MELDEVO.Tests.Core
 {
 	/// <summary>
-	/// 001's device menu, configuration files, recording, autoscale and measuring-chain calibration (issue 7),
+	/// 001's device menu, configuration files, recording, autoscale and measuring-chain calibration,
 	/// run from the main window of CoreForm against the module stand-in (TCP 192.0.2.20:23).
 	/// </summary>
 	public class ConfigDeviceTests : IDisposable

@@ -172,7 +172,7 @@ namespace MELDEVO.Tests.Core
 			Assert.Equal("4", _app.Value(Identifier.ChannelSensorSensitivity));
 			Assert.Equal("1000", _app.Value(Identifier.ChannelGainActual));
 			Assert.Equal(Module, _app.Value(Identifier.IPAddress));
-			// S1: the threshold items show the module's values
+			// the threshold items show the module's values
 			Assert.Equal("100", _app.Value(Identifier.ChannelLimitSwitch0Threshold));
 			Assert.Equal("-50", _app.Value(Identifier.ChannelLimitSwitch1Threshold));
 		}

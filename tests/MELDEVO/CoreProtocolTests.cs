@@ -6,7 +6,7 @@ using Xunit;
 namespace MELDEVO.Tests.Core
 {
 	/// <summary>
-	/// Transmute's conversions and the reply rules of the text protocol (001-jobs-protocol.txt 3a.3, 3a.5),
+	/// Transmute's conversions and the reply rules of the text protocol,
 	/// run on the program's message classes with the replies a module sends.
 	/// </summary>
 	public class CoreProtocolTests

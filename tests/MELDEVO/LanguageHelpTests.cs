@@ -14,7 +14,7 @@ using Xunit;
 namespace MELDEVO.Tests.Core
 {
 	/// <summary>
-	/// 001's language choice, communication window and help (issue 10), in the main window of CoreForm.
+	/// 001's language choice, communication window and help, in the main window of CoreForm.
 	/// </summary>
 	public class LanguageHelpTests : IDisposable
 	{

@@ -9,7 +9,7 @@ using Xunit;
 namespace MELDEVO.Tests.ListItems
 {
 	/// <summary>
-	/// The settings tree's items (001 jobs J24-J35): what is sent and what only shows, the walk order,
+	/// The settings tree's items: what is sent and what only shows, the walk order,
 	/// and the configuration file's elements. (Edits of a float and a combo through FormMain: CoreFormTests.)
 	/// </summary>
 	public class ListItemTests

@@ -17,7 +17,7 @@ using Xunit;
 namespace MELDEVO.Tests.Core
 {
 	/// <summary>
-	/// 001's Device > Scan devices (issue 8): the scan dialog, ModuleScan and UdpConfig as the main window
+	/// 001's Device > Scan devices: the scan dialog, ModuleScan and UdpConfig as the main window
 	/// opens them, against the stand-in's UDP modules in the device namespace (192.0.2.21.., the last one
 	/// without an address with -zero-ip). The adapter is the pc namespace's veth-pc.
 	/// </summary>

@@ -107,7 +107,7 @@ namespace MELDEVO.Dialogs
             this._buttonStop.TabIndex = 3;
             this._buttonStop.Text = "Stop";
             this._buttonStop.UseVisualStyleBackColor = true;
-            this._buttonStop.Click += new System.EventHandler(this._buttonCancel_Click);
+            this._buttonStop.Click += new System.EventHandler(this._buttonStop_Click);
             // 
             // _labelPerCentSign
             // 

@@ -55,7 +55,7 @@ namespace MELDEVO.Dialogs
         /// The form has no control box and Close starts disabled, so Stop or SetConfigFinished is
         /// what makes the dialog closable.
         /// </summary>
-        private void _buttonCancel_Click(object sender, EventArgs e)
+        private void _buttonStop_Click(object sender, EventArgs e)
         {
             if (CancelConfiguration != null)
                 CancelConfiguration();
@@ -118,8 +118,8 @@ namespace MELDEVO.Dialogs
                 _labelNewIp.Text = LangMan.TranslateText("<NONE>", "Text");
                 _progressBar.Value += 1;
                 // Truncated, not rounded: 3 of 8 modules gives 37.5, shown as 37.
-                Int32 precentValue = (Int32)(((Double)_progressBar.Value / (Double)_progressBar.Maximum) * 100);
-                _labelPerCentValue.Text = precentValue.ToString();
+                Int32 percentValue = (Int32)(((Double)_progressBar.Value / _progressBar.Maximum) * 100);
+                _labelPerCentValue.Text = percentValue.ToString();
             }
         }
 
@@ -162,16 +162,16 @@ namespace MELDEVO.Dialogs
         /// <summary>
         /// True shows only the finished text; false shows only the current-module labels.
         /// </summary>
-        private void SetControlState(Boolean p)
+        private void SetControlState(Boolean p_showFinished)
         {
-            _labelCurrentModule.Visible = !p;
-            _labelModuleNameCaption.Visible = !p;
-            _labelModuleName.Visible = !p;
-            _labelMacAddressCaption.Visible = !p;
-            _labelMacAddress.Visible = !p;
-            _labelNewIpCaption.Visible = !p;
-            _labelNewIp.Visible = !p;
-            _labelOperationFinished.Visible = p;
+            _labelCurrentModule.Visible = !p_showFinished;
+            _labelModuleNameCaption.Visible = !p_showFinished;
+            _labelModuleName.Visible = !p_showFinished;
+            _labelMacAddressCaption.Visible = !p_showFinished;
+            _labelMacAddress.Visible = !p_showFinished;
+            _labelNewIpCaption.Visible = !p_showFinished;
+            _labelNewIp.Visible = !p_showFinished;
+            _labelOperationFinished.Visible = p_showFinished;
         }
 
         private void _buttonClose_Click(object sender, EventArgs e)

@@ -39,7 +39,7 @@ namespace MELDEVO.Dialogs
             this._buttonClear.TabIndex = 1;
             this._buttonClear.Text = "Clear";
             this._buttonClear.UseVisualStyleBackColor = true;
-            this._buttonClear.Click += new System.EventHandler(this.button1_Click);
+            this._buttonClear.Click += new System.EventHandler(this._buttonClear_Click);
             // 
             // DlgCommunication
             // 

@@ -27,7 +27,7 @@ namespace MELDEVO.Dialogs
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void _buttonClear_Click(object sender, EventArgs e)
         {
             _listBoxCommunication.Items.Clear();
         }

@@ -62,7 +62,7 @@ namespace MELDEVO.Dialogs
             MELDEVO.Language.LangMan.TranslateForm(this);
 
             // Read stored auto config mode
-            bool autoDhcpMode = Storage.Instance.Read("AutoConfigMode") == "DHCP" ? true : false;
+            bool autoDhcpMode = Storage.Instance.Read("AutoConfigMode") == "DHCP";
 
             // Set auto config mode
             if(autoDhcpMode)

@@ -190,11 +190,11 @@ namespace MELDEVO.Dialogs {
         private bool ValidateManualIPAddress() {
             int i = 0;
             bool bAddressError = false;
-            byte ipAddB;
+            byte maskByte;
             byte[] ipSubnetAsByte = _currentNIC.SubnetMask;
             for (; i < ipSubnetAsByte.Length; i++) {
-                ipAddB = ipSubnetAsByte[i];
-                if (ipAddB == 255) {
+                maskByte = ipSubnetAsByte[i];
+                if (maskByte == 255) {
                     if (_usrCtrlIpAddressSet.IpAddressAsByteArray[i] != _currentNIC.MinIPAddress[i]) {
                         bAddressError = true;
                         break;

@@ -160,10 +160,10 @@ namespace MELDEVO.ListItems
             String channelSensorSensitivity = FindItem(Identifier.ChannelSensorSensitivity).GetColValue(1, FormatHint.Device);
 
             float fSensorSensitivity;
-            bool bValid = Transmute.StringToFloat(channelSensorSensitivity, out fSensorSensitivity, false);
+            bool bSensitivityValid = Transmute.StringToFloat(channelSensorSensitivity, out fSensorSensitivity, false);
             float fChannelGainPhysical;
-            bool bValid2 = Transmute.StringToFloat(channelGainPhysical, out fChannelGainPhysical, false);
-            if (!bValid || !bValid2) { return; }
+            bool bGainValid = Transmute.StringToFloat(channelGainPhysical, out fChannelGainPhysical, false);
+            if (!bSensitivityValid || !bGainValid) { return; }
             float fChannelGainActual = fChannelGainPhysical * fSensorSensitivity;
             String channelGainActual = Transmute.FloatToString(fChannelGainActual, false);
             MsgChannelGain msgChannelGainActual = new MsgChannelGain();
@@ -285,8 +285,7 @@ namespace MELDEVO.ListItems
                 { return (newVal); }
                 else
                 {
-                    String value = FindItem(idfItem).GetColValue(1, FormatHint.Device);
-                    return (value);
+                    return FindItem(idfItem).GetColValue(1, FormatHint.Device);
                 }
             }
             catch (Exception) { return ""; }
