@@ -312,7 +312,6 @@ namespace ethFlash {
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
 		private void button5_Click(object sender, EventArgs e) {
-			int curLine = 0;
 			int lines = CountLinesInFile(HexFile);
 			allLines = lines;
 			respQueue.Clear();
@@ -475,9 +474,8 @@ namespace ethFlash {
 						System.Buffer.BlockCopy(sendBytes, 0, buf, bufInit.Length, sendBytes.Length);
 						udpClient.Send(buf, sendBytes.Length + bufInit.Length, IPEP);
 						udpClient.Close();
-						// The unlock request is resent every 20 ticks until an OK reply arrives;
-						// the value reuses IP_HEADER_SIZE only as a number.
-						flasf_timeout = IP_HEADER_SIZE;
+						// The unlock request is resent every 20 ticks until an OK reply arrives.
+						flasf_timeout = 20;
 					}
 					if (respQueue.Count > 0) {
 						reply = (byte[])respQueue.Dequeue();
@@ -528,7 +526,6 @@ namespace ethFlash {
 						flash_oldstatus = flash_status;
 						flasf_timeout = -1;
 						AddText("Programming Flash\n");
-						int curLine = 0;
 						int lines = CountLinesInFile(HexFile);
 						allLines = lines;
 						Progressbar.Maximum = lines;
@@ -560,8 +557,6 @@ namespace ethFlash {
 						flasf_timeout = -1;
 						AddText("Protecting Flash\n");
 					}
-					bool f = false;
-
 					// Lock is sent once with no wait for a reply; the machine then returns to
 					// FLASH_UNKNOWN.
 					UdpClient udpClient1 = new UdpClient(1235);
