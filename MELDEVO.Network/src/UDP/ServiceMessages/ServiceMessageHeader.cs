@@ -37,7 +37,7 @@ namespace MELDEVO.Network.UDP.ServiceMessages
         private static readonly byte[] DEFAULT_MAC_RECEIVER = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
 
         /// <summary>
-        /// Never changed in the shown code, so every request carries result code 0.
+        /// Never changed, so every request carries result code 0.
         /// </summary>
         private static int _IncreasingResultCode = 0;
 
@@ -254,8 +254,8 @@ namespace MELDEVO.Network.UDP.ServiceMessages
             MacSender = DEFAULT_MAC_SENDER;
             MacReceiver = DEFAULT_MAC_RECEIVER;
             DataLength = DEFAULT_DATA_LENGTH_EMPTY;
-            TransactionType = eTransactionType.Request;
-            ServiceID = eServiceID.Scan;
+            TransactionType = DEFAULT_TRANSACTION_TYPE;
+            ServiceID = DEFAULT_SERVICE_ID;
             ResultCode = DEFAULT_RESULT_CODE;
         }
     }
