@@ -103,7 +103,9 @@ namespace MELDEVO.Tests.Core
 				Dlg.Click(scan, "_buttonClose");
 				ComboBox addresses = _app.Field<ComboBox>("_comboBoxIPAddresses");
 				Assert.True(CoreForm.WaitFor(() => Dlg.Open("DlgScanModules") == null, 5000));
-				string[] offered = _app.Ui(() => addresses.Items.Cast<object>().Select(o => o.ToString()).ToArray());
+				// The main window fills the combo once the modal dialog has returned.
+				string[] offered = null;
+				CoreForm.WaitFor(() => (offered = _app.Ui(() => addresses.Items.Cast<object>().Select(o => o.ToString()).ToArray())).Any(o => o.Contains("Module2")), 5000);
 				Assert.Contains(offered, o => o.StartsWith("192.0.2.21") && o.Contains("Module1"));
 				Assert.Contains(offered, o => o.StartsWith("192.0.2.22") && o.Contains("Module2"));
 				Assert.DoesNotContain(offered, o => o.Contains("Module3"));
